@@ -1,0 +1,59 @@
+using UnityEngine;
+
+namespace RENBEVIO.ABC.Profile
+{
+    [System.Serializable]
+    public class Trivia : SGameBinary
+    {
+        public Trivia()
+        {
+
+        }
+
+        public Trivia(string filename)
+        {
+            this.filename = filename;
+        }
+
+        public static bool Load(string filename, out Trivia g)
+        {
+            if (Load<Trivia>(filename, out g))
+            {
+                g.filename = filename;
+                g.icon = Resources.Load<Sprite>(g.iconPath);
+                return true;
+            }
+            g = null;
+            return false;
+        }
+
+        public static bool LoadFromJSON(SGameJSON g, out Trivia t)
+        {
+            if (LoadFromJSON<Trivia>(g, out t))
+            {
+                t.icon = Resources.Load<Sprite>(g.iconPath);
+                return true;
+            }
+            return false;
+        }
+
+        public override bool Save()
+        {
+            PreSave();
+            if (string.IsNullOrEmpty(filename))
+            {
+                filename = Application.persistentDataPath + ProfileConstants.triviafile;
+            }
+            return Save<Trivia>(filename, this);
+        }
+
+        public override void ScoreUpdate(int correct, int incorrect)
+        {
+            score += correct * 5 - incorrect / 10;
+            if (!Save())
+            {
+                LogToGUI.Log("Failed to save file");
+            }
+        }
+    }
+}

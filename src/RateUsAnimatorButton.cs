@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RateUsAnimatorButton : AnimatorButton {
+    public override void OnExecutionSuccess()
+    {
+        base.OnExecutionSuccess();
+        RateUsProcess.Instance.OnStartRatingProcess();
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using PuzzleGame;
+using DG.Tweening;
+using RENBEVIO.Utilities;
+
+namespace WordPlayGame {
+    public static class WordplayConstants {
+        public static string alphabetSoundAssets = "/alphabetsounds";
+        public static float targetDistance = 1f;
+
+        /// <summary>
+        /// Shuffles the array in place with Fisher–Yates and returns that same array.
+        /// </summary>
+        public static T [] ShuffledArray<T>(T[] objectType){
+            for (int i = 0, max = objectType.Length; i < max; i++)
+            {
+                T tmp = objectType[i];
+                int randomIndex = Random.Range(i , max);
+                objectType[i] = objectType[randomIndex];
+                objectType[randomIndex] = tmp;                    
+            }
+            return objectType;
+        }        
+    }   
+}
