@@ -1,0 +1,17 @@
+// Stand-in for Unity's UnityEngine.UI.GridLayoutGroup (engine not available here; no layout is computed).
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class GridLayoutGroup : UIBehaviour
+    {
+        [SerializeField]
+        private Vector2 m_CellSize = new Vector2(100f, 100f);
+
+        public Vector2 cellSize
+        {
+            get { return m_CellSize; }
+            set { m_CellSize = value; }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in for Unity's UnityEngine.RectTransformUtility (engine not available here): screen points to rect-local points.
+namespace UnityEngine
+{
+    public static class RectTransformUtility
+    {
+        // A null camera means a Screen Space Overlay canvas, whose world units are screen pixels.
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            Vector3 world = cam == null ? (Vector3)screenPoint : cam.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, 0f));
+            Vector3 local = rect.InverseTransformPoint(new Vector3(world.x, world.y, rect.position.z));
+            localPoint = new Vector2(local.x, local.y);
+            return true;
+        }
+        public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
+        {
+            worldPoint = cam == null ? (Vector3)screenPoint : cam.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, 0f));
+            worldPoint.z = rect.position.z;
+            return true;
+        }
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+        {
+            Vector2 local;
+            ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local);
+            return rect.rect.Contains(local);
+        }
+        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
+        {
+            return cam == null ? (Vector2)worldPoint : (Vector2)cam.WorldToScreenPoint(worldPoint);
+        }
+    }
+}
