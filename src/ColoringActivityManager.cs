@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
-using static ActivityColoring;
+using ActivityColoring;
 
 /// <summary>
 /// Shows the active sketch on one of two RawImage buffers. Colors and OutLine hold one entry per

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENBEVIO.ABC.Profile;
-using ZaltaRel.Ads.Core;
 using ZaltaRel.Ads.Manager;
 using ZaltaRel.Ads.Relations.Shared;
 
@@ -156,6 +155,7 @@ public class Game : MonoBehaviour, IGame, IActivity
     public virtual void Incorrect()
     {
         LogToGUI.Log("Incorrect!!. boooo!!!");
+        _incorrects++;
         CommonAudios.PlayIncorrectAudio();
 
     }

@@ -1,10 +1,9 @@
-using GameData;
+using static GameData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStndard;
-using Tutorials;
 using DG.Tweening;
 using GreedyGame.Commons;
 /// <summary>

@@ -60,6 +60,8 @@ public class LoadSceneLoadingBar : MonoBehaviour
                 BinaryUtils.SaveList(pathPersistent, store.ToArray());
 
             }
+            else
+                File.Delete(pathPersistent);
         }
         catch (System.Exception e)
         {
@@ -98,6 +100,8 @@ public class LoadSceneLoadingBar : MonoBehaviour
                 BinaryUtils.SaveList(giftPathPersistent, store.ToArray());
 
             }
+            else
+                File.Delete(giftPathPersistent);
         }
         catch (System.Exception e)
         {

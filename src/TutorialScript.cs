@@ -1,7 +1,5 @@
 using UnityEngine;
-using GreedyGame.ZaltaRel.Ads.SubClasses;
 using SongsActivity;
-using ZaltaRel.Ads.Analytics;
 using ZaltaRel.Ads.Manager;
 using ZaltaRel.Ads.Relations.Shared;
 

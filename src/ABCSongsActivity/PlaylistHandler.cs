@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ZaltaRel.Ads.Analytics;
-using GreedyGame.ZaltaRel.Ads.SubClasses;
-using GreedyGame.ZaltaRel.Ads.Enums;
 using ZaltaRel.Ads.Manager;
 using ZaltaRel.Ads.Properties;
 using ZaltaRel.Ads.Relations.Shared;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PaletteGame;
 namespace BlocksGame {
 	public class BlocksAnswer : Drag {
 		

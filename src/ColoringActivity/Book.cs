@@ -34,11 +34,10 @@ namespace ColoringActivity
 
 		public Texture2D TurnPages(int pages)
 		{
-			// Wraps in both directions; with 5 pages, page 0 - 1 gives 4 and page 4 + 2 gives 1. A
-			// negative step larger than the page count still leaves the index negative.
+			// Wraps in both directions; with 5 pages, page 0 - 1 gives 4 and page 4 + 2 gives 1.
 			this._activePage += pages;
 			if (this._activePage < 0) {
-				this._activePage = this.pages.Length + this._activePage;
+				this._activePage = (this.pages.Length + this._activePage % this.pages.Length) % this.pages.Length;
 			} else if (this._activePage >= this.pages.Length) {
 				this._activePage = this._activePage % this.pages.Length;
 			}

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using RENBEVIO.Utilities;
 using System.Collections.Generic;
-using RENBEVIO.EventManager;
 
 namespace PuzzleGame {
     public class PuzzleAssets : GameAssets

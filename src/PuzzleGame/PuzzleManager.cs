@@ -1,8 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using TimersGame;
-using PaletteGame;
-using RENBEVIO.Timing;
 
 namespace PuzzleGame {
     public class PuzzleManager : Game

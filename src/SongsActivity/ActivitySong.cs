@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ZaltaRel.Ads.Analytics;
 using ZaltaRel.Ads.Manager;
 
 namespace SongsActivity

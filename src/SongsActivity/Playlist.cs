@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ZaltaRel.Ads.Analytics;
-using GreedyGame.ZaltaRel.Ads.SubClasses;
-using GreedyGame.ZaltaRel.Ads.Enums;
 using System;
 using ZaltaRel.Ads.Manager;
 using ZaltaRel.Ads.Properties;

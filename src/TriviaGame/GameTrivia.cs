@@ -24,6 +24,7 @@ namespace TriviaGame {
             base.Awake ();
             score = RENBEVIO.ABC.Profile.ProfileManager.instance.trivia;
             _ac = GetComponent <TriviaAssets> ();
+            asset.loaded -= this.Enter ;
             _ac.loaded += this.Enter ;
 
 

@@ -74,7 +74,7 @@ namespace WordPlayGame {
         {
             base.TargetReached();
             // Reaching the target counts only when the letter matches the current shadow's text;
-            // otherwise the letter is left where it was dropped.
+            // otherwise it counts as wrong and goes back.
             if (_wordPlayManager.GetCurrentCorrectObject().GetText() == _currentText)
             {            
                
@@ -87,6 +87,8 @@ namespace WordPlayGame {
                         this.Reset();
                    
             }
+            else
+                Drop();
         }
         private void ReachedTarget(Transform target)
         {

@@ -1,14 +1,10 @@
 using System.Collections;
-using AdServers.AdmobAds;
-using AdServers.ChartboostAds;
 using AdServers.GreedyGameAds;
-using AdServers.IronSourceAds;
 using GreedyGame.Runtime;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using RENBEVIO.Ads;
-using RENBEVIO.Extensions;
 using ZaltaRel.Ads.Relations.Shared;
 
 namespace AdServers.GreedyGameAds

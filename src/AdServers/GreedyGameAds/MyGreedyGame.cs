@@ -1,15 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using AdServers.AdmobAds;
-using AdServers.ChartboostAds;
 using AdServers.GreedyGameAds;
-using AdServers.IronSourceAds;
 using GreedyGame.Commons;
 using GreedyGame.Runtime;
 using UnityEngine;
 using RENBEVIO.Ads;
-using RENBEVIO.Extensions;
 
 namespace AdServers.GreedyGameAds
 {

@@ -1,12 +1,8 @@
 using System.Collections;
-using AdServers.AdmobAds;
-using AdServers.ChartboostAds;
 using AdServers.GreedyGameAds;
-using AdServers.IronSourceAds;
 using GreedyGame.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using RENBEVIO.Extensions;
 
 namespace AdServers.GreedyGameAds
 {

@@ -1,7 +1,6 @@
 using tv.superawesome.sdk.publisher;
 using UnityEngine;
 using UnityEngine.UI;
-using RENBEVIO.Extensions;
 using ZaltaRel.Ads.Manager;
 
 namespace AdServers.SuperAwesomeAds

@@ -2,7 +2,6 @@ using System.Collections;
 using tv.superawesome.sdk.publisher;
 using UnityEngine;
 using RENBEVIO.Ads;
-using RENBEVIO.Extensions;
 
 namespace AdServers.SuperAwesomeAds
 {

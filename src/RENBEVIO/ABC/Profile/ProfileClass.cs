@@ -72,6 +72,7 @@ namespace RENBEVIO.ABC.Profile
             }
             for (int i = 0; i < g.games.Count; i++)
             {
+                games[i] = games[i] ?? new GameEntityBinary { id = g.games[i].id, name = g.games[i].name, color = g.games[i].color };
                 games[i].Update(g.games[i]);
             }
         }

@@ -84,7 +84,7 @@ namespace RENBEVIO.ABC.Profile
             {
                 if (File.Exists(path))
                 {
-                    return base.Load();
+                    return base.Load() && FromBinary(base.container);
                 }
                 return FromJSON(LoadJSON());
             }

@@ -53,7 +53,7 @@ namespace RENBEVIO.ABC.Profile
         }
         public bool Load()
         {
-            return false;
+            return reward != null && reward.Exists(r => !r.isUnlocked);
         }
         public virtual bool Save()
         {

@@ -1,0 +1,10 @@
+namespace Gesture
+{
+    /// <summary>
+    /// Receives double taps from GestureReceiver.
+    /// </summary>
+    public interface IDoubleTapListener
+    {
+        void OnDoubleTap();
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// A scene activity that is entered once its assets have loaded and exited when it is left.
+/// </summary>
+public interface IActivity
+{
+    void Enter();
+    void Exit();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Gives the coins for a completed round.
+/// </summary>
+public interface ICoin
+{
+    void IncrementCoins();
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// A playable round: what a mini-game does from start to finish.
+/// </summary>
+public interface IGame
+{
+    void NewGame();
+    void Next();
+    void Correct();
+    void Incorrect();
+    void Complete();
+    void Save();
+}

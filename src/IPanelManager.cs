@@ -1,0 +1,6 @@
+/// <summary>
+/// Whatever opens panels, handed to a panel when it opens. PanelManager is one.
+/// </summary>
+public interface IPanelManager
+{
+}
