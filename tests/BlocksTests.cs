@@ -1,0 +1,80 @@
+using System.IO;
+using RENBEVIO.ABC.Profile;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class BlocksTests : GameTest
+    {
+        SpriteRenderer Shadow(int i) => Find("Shadow" + i).GetComponent<SpriteRenderer>();
+
+        int ActivePiece() => Find("Piece1") != null ? 1 : 2;
+
+        /// <summary>Solves both rounds of a game: the piece of round 1, then the other one.</summary>
+        string PlayGame()
+        {
+            int p = ActivePiece();
+            return Run($"drag Piece{p} Shadow{p}", $"drag Piece{3 - p} Shadow{3 - p}");
+        }
+
+        [Fact]
+        public void PlayBlocks_MissGoesBack_TwoRoundsComplete_CoinsScorePopupSaved()
+        {
+            Launch();
+            Run("load Blocks", "wait 1");
+            int p = ActivePiece();
+            Assert.Null(Find("Piece" + (3 - p)));
+            Vector3 home = Find("Piece" + p).transform.position;
+            Assert.Equal(new Vector3(4, 0, 0), home);
+            Assert.Equal(Color.black, Shadow(p).color);
+
+            Assert.Contains("play WrongSound", Run($"drag Piece{p} 0 -4", "wait 1"));
+            Assert.Equal(home, Find("Piece" + p).transform.position);
+            Assert.Equal(Color.black, Shadow(p).color);
+
+            Assert.Contains("play " + Shadow(p).sprite.name + "_sound", Run($"drag Piece{p} Shadow{p}"));
+            Assert.Equal(Color.white, Shadow(p).color);
+            Assert.NotNull(Find("Piece1"));
+            Assert.NotNull(Find("Piece2"));
+
+            string done = Run($"drag Piece{3 - p} Shadow{3 - p}", "wait 1.5");
+            Assert.Contains("play Coin", done);
+            Assert.Null(Find("Next"));
+            Assert.NotNull(Find("WinPopup"));
+            Assert.Equal("5", Find("CoinText").GetComponent<Text>().text);
+            Assert.True(File.Exists(Path.Combine(dataPath, "block.dat")));
+
+            Run("wait 3");
+            Assert.Null(Find("WinPopup"));
+            Assert.NotNull(Find("Next"));
+            Assert.Equal(Color.black, Shadow(1).color);
+            Assert.Equal(Color.black, Shadow(2).color);
+
+            Relaunch();
+            Assert.Equal(5, ProfileManager.instance.profile.coins);
+            Assert.Equal(5, ProfileManager.instance.block.score);
+        }
+
+        /// <summary>
+        /// On a later launch (ads allowed) the third game shows an interstitial a second after the win
+        /// popup opens, and the fifth takes the reward path with no reward module ready: play goes on.
+        /// </summary>
+        [Fact]
+        public void FiveGames_InterstitialOnThird_RewardPathOnFifth_PlayGoesOn()
+        {
+            Launch();
+            Relaunch();
+            Run("load Blocks", "wait 1");
+            for (int game = 1; game <= 5; game++)
+            {
+                PlayGame();
+                Run("wait 4.5");
+                Assert.NotNull(Find("Next"));
+            }
+            Assert.Equal(25, ProfileManager.instance.block.score);
+            Assert.Equal("25", Find("CoinText").GetComponent<Text>().text);
+        }
+    }
+}

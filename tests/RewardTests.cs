@@ -1,0 +1,140 @@
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using RENBEVIO.ABC.Profile;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Issue 10: sticker and gift rewards, the sticker book, the migration of old saves.</summary>
+    public class RewardTests : GameTest
+    {
+        static T[] List<T>(int count, params int[] unlocked) where T : SReward, new() =>
+            Enumerable.Range(1, count).Select(i => new T { id = i, fileName = "old", isUnlocked = unlocked.Contains(i) }).ToArray();
+
+        void Write(string file, object list)
+        {
+            Directory.CreateDirectory(dataPath);
+            using (Stream s = File.Create(Path.Combine(dataPath, file)))
+                new BinaryFormatter().Serialize(s, list);
+        }
+
+        T[] Read<T>(string file)
+        {
+            using (Stream s = File.OpenRead(Path.Combine(dataPath, file)))
+                return (T[])new BinaryFormatter().Deserialize(s);
+        }
+
+        int Active(string name) => EngineHost.AllGameObjects.Count(g => g && g.activeInHierarchy && g.name == name);
+
+        /// <summary>Plays five Blocks games: the fifth one's win popup leads to the reward.</summary>
+        void PlayToReward()
+        {
+            Run("load Blocks", "wait 1");
+            for (int game = 1; game <= 5; game++)
+            {
+                int p = Find("Piece1") != null ? 1 : 2;
+                Run($"drag Piece{p} Shadow{p}", $"drag Piece{3 - p} Shadow{3 - p}", "wait 4");
+            }
+        }
+
+        [Fact]
+        public void FifthGame_StickerDraggedIntoBook_UnlockedSavedCelebrated_ThenPlayGoesOn()
+        {
+            Launch();
+            Write("gift.dat", List<SGift>(3, 1, 2, 3));
+            PlayToReward();
+            Assert.Equal(6, Active("Sticker(Clone)"));
+            Assert.Null(Find("Next"));
+
+            Transform picture = Find("Sticker(Clone)/StickerImage").transform;
+            Vector3 home = picture.position;
+            Run("drag Sticker(Clone) 1400 800", "wait 1");
+            Assert.True(Vector3.Distance(home, picture.position) < 0.1f);
+            Assert.False(File.Exists(Path.Combine(dataPath, "sticker.dat")));
+
+            Assert.Contains("play Cheer", Run("drag Sticker(Clone) 400 700"));
+            Assert.NotNull(Find("StickerBook/Unlocked/Sticker(Clone)"));
+            Assert.NotNull(Find("Bright1"));
+            SSticker[] saved = Read<SSticker>("sticker.dat");
+            Assert.Equal(8, saved.Length);
+            Assert.Equal("Stickers/" + picture.GetComponent<Image>().sprite.name, saved.Single(s => s.isUnlocked).fileName);
+
+            Run("wait 5");
+            Assert.Null(Find("StickerReward"));
+            Assert.NotNull(Find("Next"));
+        }
+
+        [Fact]
+        public void FifthGame_GiftTappedOpensUnlockedSaved_AcceptHides_ThenPlayGoesOn()
+        {
+            Launch();
+            Write("sticker.dat", List<SSticker>(8, 1, 2, 3, 4, 5, 6, 7, 8));
+            PlayToReward();
+            Assert.Null(Find("StickerReward"));
+            Assert.Null(Find("Next"));
+            string gift = Find("GiftImage").GetComponent<Image>().sprite.name;
+            Assert.False(File.Exists(Path.Combine(dataPath, "gift.dat")));
+
+            Assert.Contains("play Cheer", Run("click Gift"));
+            Assert.Equal("Gifts/" + gift, Read<SGift>("gift.dat").Single(g => g.isUnlocked).fileName);
+            Assert.Null(Find("GiftHelper"));
+            Run("click Accept", "wait 1");
+            Assert.Null(Find("GiftReward"));
+            Assert.NotNull(Find("Next"));
+        }
+
+        [Fact]
+        public void StickerBook_ShowsUnlockedGiftsThenStickers()
+        {
+            Launch();
+            Write("sticker.dat", new[] { new SSticker { id = 2, fileName = "Stickers/sun", isUnlocked = true },
+                new SSticker { id = 4, fileName = "Stickers/heart" }, new SSticker { id = 5, fileName = "Stickers/rocket", isUnlocked = true } });
+            Write("gift.dat", new[] { new SGift { id = 3, fileName = "Gifts/kite", isUnlocked = true }, new SGift { id = 1, fileName = "Gifts/teddy" } });
+            Run("click RewardButton", "wait 1");
+            string gifts = Run("show StickerCanvas");
+            Assert.Contains("Gift(Clone) [kite]", gifts);
+            Assert.DoesNotContain("teddy", gifts);
+            Assert.DoesNotContain("StickerPanel", gifts);
+
+            string stickers = Run("click Toggle", "show StickerCanvas");
+            Assert.Contains("Sticker(Clone) [sun]", stickers);
+            Assert.Contains("Sticker(Clone) [rocket]", stickers);
+            Assert.DoesNotContain("heart", stickers);
+            Assert.DoesNotContain("GiftPanel", stickers);
+            Assert.Contains("GiftPanel", Run("click Toggle", "show StickerCanvas"));
+        }
+
+        /// <summary>
+        /// Before 309 the saved lists are rebuilt from the shipped ones, keeping the unlocked state of
+        /// the ids still shipped; an unreadable save is deleted.
+        /// </summary>
+        [Fact]
+        public void OldSave_KeepsUnlockedStateOfShippedIds_UnreadableSaveDeleted()
+        {
+            PlayerPrefs.SetInt("GameVersion", 308);
+            Write("sticker.dat", new[] { new SSticker { id = 7, isUnlocked = true }, new SSticker { id = 99, isUnlocked = true },
+                new SSticker { id = 2, isUnlocked = true }, new SSticker { id = 3 } });
+            File.WriteAllText(Path.Combine(dataPath, "gift.dat"), "not a list");
+            Launch();
+
+            SSticker[] stickers = Read<SSticker>("sticker.dat");
+            Assert.Equal(Enumerable.Range(1, 8), stickers.Select(s => s.id));
+            Assert.Equal(new[] { 2, 7 }, stickers.Where(s => s.isUnlocked).Select(s => s.id));
+            Assert.Equal("Stickers/car", stickers[6].fileName);
+            Assert.False(File.Exists(Path.Combine(dataPath, "gift.dat")));
+            Assert.Equal(320, PlayerPrefs.GetInt("GameVersion"));
+        }
+
+        [Fact]
+        public void SaveFrom309On_IsLeftAsItIs()
+        {
+            PlayerPrefs.SetInt("GameVersion", 309);
+            Write("sticker.dat", new[] { new SSticker { id = 99, isUnlocked = true } });
+            Launch();
+            Assert.Equal(99, Read<SSticker>("sticker.dat").Single().id);
+        }
+    }
+}
