@@ -67,10 +67,10 @@ public class Helper3D : Helper
 
         base.ShowHelper(id);
 
+        helperObj.gameObject.SetActive(true);
         // The animator is disabled so it does not fight the looping DOMove tween.
         helperObj.GetComponentInChildren<Animator>().enabled = false;
         stars.enabled = false;
-        helperObj.gameObject.SetActive(true);
         helperObj.transform.position = new Vector3(start.position.x, start.position.y, Camera.main.transform.position.z + zPos);
         helperObj.localScale = Vector3.one * scale;
         // Kills earlier tweens so that two loops never stack on the same transform.

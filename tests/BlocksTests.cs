@@ -66,6 +66,10 @@ namespace Tests
         {
             Launch();
             Relaunch();
+            // Every sticker and gift unlocked: no reward module is ready, so the fifth game goes on at once.
+            foreach (var (file, list) in new (string, object)[] { ("sticker.dat", new[] { new SSticker { isUnlocked = true } }), ("gift.dat", new[] { new SGift { isUnlocked = true } }) })
+                using (Stream s = File.Create(Path.Combine(dataPath, file)))
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(s, list);
             Run("load Blocks", "wait 1");
             for (int game = 1; game <= 5; game++)
             {

@@ -28,7 +28,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("UNITY_REMOTE_SETTINGS", null);
             Environment.SetEnvironmentVariable("UNITY_PROJECT_PATH", ProjectRoot());
             EngineHost.Reset();
-            //NewProcess();
+            NewProcess();
             host = new ConsoleHost(output);
         }
 
@@ -63,7 +63,7 @@ namespace Tests
         protected string Relaunch()
         {
             EngineHost.Reset();
-            //NewProcess();
+            NewProcess();
             return Launch();
         }
 

@@ -11,8 +11,14 @@ namespace Tests
     /// <summary>Issue 10: sticker and gift rewards, the sticker book, the migration of old saves.</summary>
     public class RewardTests : GameTest
     {
-        static T[] List<T>(int count, params int[] unlocked) where T : SReward, new() =>
-            Enumerable.Range(1, count).Select(i => new T { id = i, fileName = "old", isUnlocked = unlocked.Contains(i) }).ToArray();
+        /// <summary>The shipped list with those ids unlocked.</summary>
+        static T[] Shipped<T>(string json, params int[] unlocked) where T : SReward, new()
+        {
+            var list = new System.Collections.Generic.List<T>();
+            JSONUtils.LoadList(Application.streamingAssetsPath + json, ref list);
+            list.ForEach(r => r.isUnlocked = unlocked.Contains(r.id));
+            return list.ToArray();
+        }
 
         void Write(string file, object list)
         {
@@ -27,7 +33,11 @@ namespace Tests
                 return (T[])new BinaryFormatter().Deserialize(s);
         }
 
-        int Active(string name) => EngineHost.AllGameObjects.Count(g => g && g.activeInHierarchy && g.name == name);
+        static NSReward.RewardGift GiftModule() =>
+            EngineHost.AllGameObjects.Where(g => g).Select(g => g.GetComponent<NSReward.RewardGift>()).Single(r => r != null);
+
+        static System.Collections.Generic.IEnumerable<GameObject> Actives(string name) =>
+            EngineHost.AllGameObjects.Where(g => g && g.activeInHierarchy && g.name == name);
 
         /// <summary>Plays five Blocks games: the fifth one's win popup leads to the reward.</summary>
         void PlayToReward()
@@ -44,9 +54,9 @@ namespace Tests
         public void FifthGame_StickerDraggedIntoBook_UnlockedSavedCelebrated_ThenPlayGoesOn()
         {
             Launch();
-            Write("gift.dat", List<SGift>(3, 1, 2, 3));
+            Write("gift.dat", Shipped<SGift>("/gift.json", 1, 2, 3));
             PlayToReward();
-            Assert.Equal(6, Active("Sticker(Clone)"));
+            Assert.Equal(6, Actives("Sticker(Clone)").Count());
             Assert.Null(Find("Next"));
 
             Transform picture = Find("Sticker(Clone)/StickerImage").transform;
@@ -68,10 +78,20 @@ namespace Tests
         }
 
         [Fact]
+        public void FewerLockedStickersThanSix_OnlyTheLockedOnesAreOffered()
+        {
+            Launch();
+            Write("sticker.dat", Shipped<SSticker>("/sticker.json", 1, 2, 3, 5, 7, 8));
+            Write("gift.dat", Shipped<SGift>("/gift.json", 1, 2, 3));
+            PlayToReward();
+            Assert.Equal(new[] { "fish", "heart" }, Actives("StickerImage").Select(g => g.GetComponent<Image>().sprite.name).OrderBy(n => n));
+        }
+
+        [Fact]
         public void FifthGame_GiftTappedOpensUnlockedSaved_AcceptHides_ThenPlayGoesOn()
         {
             Launch();
-            Write("sticker.dat", List<SSticker>(8, 1, 2, 3, 4, 5, 6, 7, 8));
+            Write("sticker.dat", Shipped<SSticker>("/sticker.json", 1, 2, 3, 4, 5, 6, 7, 8));
             PlayToReward();
             Assert.Null(Find("StickerReward"));
             Assert.Null(Find("Next"));
@@ -86,23 +106,35 @@ namespace Tests
             Assert.NotNull(Find("Next"));
         }
 
+        /// <summary>GameReward rotates only to a module whose Load answers true.</summary>
+        [Fact]
+        public void GiftModuleLoad_AnswersWhetherALockedGiftIsLeft()
+        {
+            Launch();
+            Write("gift.dat", Shipped<SGift>("/gift.json", 1, 3));
+            Run("load Blocks", "wait 1");
+            Assert.True(GiftModule().Load());
+            Write("gift.dat", Shipped<SGift>("/gift.json", 1, 2, 3));
+            Run("load Blocks", "wait 1");
+            Assert.False(GiftModule().Load());
+        }
+
         [Fact]
         public void StickerBook_ShowsUnlockedGiftsThenStickers()
         {
             Launch();
-            Write("sticker.dat", new[] { new SSticker { id = 2, fileName = "Stickers/sun", isUnlocked = true },
-                new SSticker { id = 4, fileName = "Stickers/heart" }, new SSticker { id = 5, fileName = "Stickers/rocket", isUnlocked = true } });
-            Write("gift.dat", new[] { new SGift { id = 3, fileName = "Gifts/kite", isUnlocked = true }, new SGift { id = 1, fileName = "Gifts/teddy" } });
+            Write("sticker.dat", Shipped<SSticker>("/sticker.json", 2, 5));
+            Write("gift.dat", Shipped<SGift>("/gift.json", 3));
             Run("click RewardButton", "wait 1");
             string gifts = Run("show StickerCanvas");
             Assert.Contains("Gift(Clone) [kite]", gifts);
-            Assert.DoesNotContain("teddy", gifts);
+            Assert.Single(gifts.Split("(Clone)").Skip(1));
             Assert.DoesNotContain("StickerPanel", gifts);
 
             string stickers = Run("click Toggle", "show StickerCanvas");
             Assert.Contains("Sticker(Clone) [sun]", stickers);
             Assert.Contains("Sticker(Clone) [rocket]", stickers);
-            Assert.DoesNotContain("heart", stickers);
+            Assert.Equal(2, stickers.Split("(Clone)").Length - 1);
             Assert.DoesNotContain("GiftPanel", stickers);
             Assert.Contains("GiftPanel", Run("click Toggle", "show StickerCanvas"));
         }

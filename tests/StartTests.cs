@@ -18,7 +18,7 @@ namespace Tests
             Launch();
             Assert.Equal("MainScene", SceneManager.GetActiveScene().name);
             Assert.Equal(320, PlayerPrefs.GetInt("GameVersion"));
-            Assert.False(File.Exists(dataPath + "/sticker.dat"));
+            Assert.False(File.Exists(dataPath + "/sticker.dat") || File.Exists(dataPath + "/gift.dat"));
             Assert.NotNull(Find("TutorialPanel"));
             Assert.Null(Find("TutorialPrevious"));
             Assert.Null(Find("Ads"));
