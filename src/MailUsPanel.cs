@@ -24,8 +24,11 @@ public class MailUsPanel : SlidePopup
     public InputField otherText;
     public Color pickedColor = Color.green;
     public Color unpickedColor = Color.white;
+    /// <summary>
+    /// The questions, each with its options; the last option of each is the "other" slot.
+    /// </summary>
+    public GameData.FeedbackData feedback;
 
-    private GameData.FeedbackData _feedback;
     private int _question;
     private List<int> _picked = new List<int>();
 
@@ -37,12 +40,6 @@ public class MailUsPanel : SlidePopup
 
     public override void Open(IPanelManager panelManager = null)
     {
-        _feedback = new GameData.FeedbackData();
-        _feedback.Questions = new List<GameData.FeedbackQuestion>
-        {
-            new GameData.FeedbackQuestion("What does your child like most?", new List<string> { "Games", "Songs", "Colouring", "Other" }),
-            new GameData.FeedbackQuestion("What should we improve?", new List<string> { "More games", "More songs", "Fewer ads", "Other" })
-        };
         _question = 0;
         base.Open(panelManager);
         ShowQuestion();
@@ -50,7 +47,7 @@ public class MailUsPanel : SlidePopup
 
     void ShowQuestion()
     {
-        GameData.FeedbackQuestion question = _feedback.Questions[_question];
+        GameData.FeedbackQuestion question = feedback.Questions[_question];
         questionText.text = question.Question;
         int choices = question.Options.Count - 1;
         for (int i = 0; i < optionLabels.Length; i++)
@@ -87,7 +84,7 @@ public class MailUsPanel : SlidePopup
     /// </summary>
     public void OnNext()
     {
-        GameData.FeedbackQuestion question = _feedback.Questions[_question];
+        GameData.FeedbackQuestion question = feedback.Questions[_question];
         if (!string.IsNullOrEmpty(otherText.text))
         {
             _picked.Add(question.Options.Count - 1);
@@ -95,7 +92,7 @@ public class MailUsPanel : SlidePopup
         _picked.Sort();
         question.SelectAnswer(_picked, otherText.text);
         _question++;
-        if (_question < _feedback.Questions.Count)
+        if (_question < feedback.Questions.Count)
         {
             ShowQuestion();
         }
@@ -108,9 +105,9 @@ public class MailUsPanel : SlidePopup
     void SendMail()
     {
         string body = string.Empty;
-        for (int i = 0; i < _feedback.Questions.Count; i++)
+        for (int i = 0; i < feedback.Questions.Count; i++)
         {
-            body += _feedback.Questions[i].GetFormattedResponse();
+            body += feedback.Questions[i].GetFormattedResponse();
         }
         Application.OpenURL("mailto:" + mailTo + "?subject=" + Uri.EscapeDataString(SUBJECT) + "&body=" + Uri.EscapeDataString(body));
         Close();

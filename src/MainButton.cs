@@ -49,6 +49,8 @@ public class MainButton : MonoBehaviour
 
         ToggleButton(town, true);
 
+        ToggleRoundPromo(true);
+
         if (AppConstants.SHOW_ADS)
         {
             LogToGUI.Log("Ads are enabled");

@@ -25,6 +25,10 @@ public class MainSceneLauncher : MonoBehaviour
                 }
             }, DialogBoxType.Info);
         }
+        else if (PromoHandler.Instance.CanShowPromo())
+        {
+            PromoHandler.Instance.ShowPromo(PromoHandler.Instance.GetPromo());
+        }
         else
         {
             Talker.Instance.PlayOnMainSceneOpened();

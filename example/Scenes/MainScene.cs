@@ -44,8 +44,8 @@ namespace Example
             ads.SetActive(false);
             Tutorial(canvas, promo, ads);
 
-            AddSettingsParts(canvas, buttons, options.transform.Find("Tray"), promo);
             AddAdParts(canvas, ads);
+            AddSettingsParts(canvas, buttons, options.transform.Find("Tray"), promo);
             AddProfileParts(canvas, buttons);
         }
 
@@ -60,12 +60,7 @@ namespace Example
             view.Add<ScrollRect>().content = world;
 
             Sprite[] wallpapers = { Sprite("WallpaperHills"), Sprite("WallpaperBeach"), Sprite("WallpaperCity") };
-            ColorStyle[] styles =
-            {
-                new ColorStyle { lighter = new Color(0.7f, 0.9f, 1f), darker = new Color(0.2f, 0.5f, 0.8f) },
-                new ColorStyle { lighter = new Color(1f, 0.9f, 0.7f), darker = new Color(0.8f, 0.5f, 0.2f) },
-                new ColorStyle { lighter = new Color(0.8f, 1f, 0.8f), darker = new Color(0.3f, 0.7f, 0.3f) }
-            };
+            ColorStyle[] styles = { Style(0.2f, 0.5f, 0.8f), Style(0.8f, 0.5f, 0.2f), Style(0.3f, 0.7f, 0.3f) };
             WallpaperHandler wallpaper = world.gameObject.Add<WallpaperHandler>();
             wallpaper.background = Image("Background", world);
             wallpaper.foreground = Image("Foreground", world);
@@ -102,6 +97,10 @@ namespace Example
             }
             return world;
         }
+
+        /// <summary>A colour pair: the darker one and a lighter tint of it.</summary>
+        static ColorStyle Style(float r, float g, float b) =>
+            new ColorStyle { darker = new Color(r, g, b), lighter = Color.Lerp(new Color(r, g, b), Color.white, 0.6f) };
 
         static void Bubble(Transform world, string scene, Vector2 position)
         {
