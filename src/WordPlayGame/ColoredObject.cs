@@ -88,7 +88,10 @@ namespace WordPlayGame {
                    
             }
             else
+            {
+                _wordPlayManager.Incorrect();
                 Drop();
+            }
         }
         private void ReachedTarget(Transform target)
         {
