@@ -9,11 +9,9 @@ using UnityEngine;
 /// </summary>
 public static class AdinCube
 {
-    static string appKey;
-
+    // The key only names the app to the ad network: nothing here depends on it.
     public static void SetAndroidAppKey(string appKey)
     {
-        AdinCube.appKey = appKey;
     }
 
     public static class Banner

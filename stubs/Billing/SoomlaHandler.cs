@@ -4,7 +4,6 @@
 // own an item is a test's own call to SoomlaHandler.MarkBoughtForTest(itemId); the mark is kept
 // in PlayerPrefs, so it lasts across restarts and a test's fresh persistent-data folder starts
 // with nothing bought.
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Soomla.Profile

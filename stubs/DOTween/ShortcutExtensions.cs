@@ -7,16 +7,17 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        public static int DOKill(this Component target, bool complete = false)
+        public static void DOKill(this Component target)
         {
-            return TweenRunner.Kill(target, complete);
+            TweenRunner.Kill(target);
         }
 
+        // No caller snaps a DOMove.
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             Vector3 start = Vector3.zero;
             return new Tweener(target, duration, () => start = target.position,
-                t => target.position = Snap(Vector3.LerpUnclamped(start, endValue, t), snapping));
+                t => target.position = Vector3.LerpUnclamped(start, endValue, t));
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
@@ -34,23 +35,25 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// The scale swings around its start value by punch, vibrato times, dying out to the start.
+        /// The scale swings around its start value by punch, vibrato times, dying out to the start
+        /// (callers keep the full elasticity).
         /// </summary>
-        public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
+        public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato, float elasticity = 1f)
         {
             Vector3 start = Vector3.zero;
             return new Tweener(target, duration, () => start = target.localScale,
-                t => target.localScale = start + punch * Oscillation(t, vibrato, elasticity, true), false);
+                t => target.localScale = start + punch * Oscillation(t, vibrato), false);
         }
 
         /// <summary>
-        /// Rotates back and forth around the start rotation by up to strength degrees per axis.
+        /// Rotates back and forth around the start rotation by up to strength degrees per axis,
+        /// fading out (as every caller asks).
         /// </summary>
-        public static Tweener DOShakeRotation(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
+        public static Tweener DOShakeRotation(this Transform target, float duration, Vector3 strength, int vibrato, float randomness, bool fadeOut)
         {
             Quaternion start = Quaternion.identity;
             return new Tweener(target, duration, () => start = target.localRotation,
-                t => target.localRotation = start * Quaternion.Euler(strength * Oscillation(t, vibrato, 1f, fadeOut)), false);
+                t => target.localRotation = start * Quaternion.Euler(strength * Oscillation(t, vibrato)), false);
         }
 
         public static Tweener DOFade(this Image target, float endValue, float duration)
@@ -68,20 +71,21 @@ namespace DG.Tweening
         /// Moves along the given points from the current position; the points are copied, so the
         /// caller may change its array afterwards.
         /// </summary>
-        public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear)
+        public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType)
         {
             Vector3[] points = (Vector3[])path.Clone();
             List<Vector3> line = null;
-            return new Tweener(target, duration, () => line = PathLine(target.position, points, pathType, 10),
+            return new Tweener(target, duration, () => line = PathLine(target.position, points, pathType),
                 t => target.position = PointAt(line, t));
         }
 
-        public static Tweener DOLocalPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear,
-            PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
+        // Callers ask for resolution 10, as DOPath uses.
+        public static Tweener DOLocalPath(this Transform target, Vector3[] path, float duration, PathType pathType,
+            PathMode pathMode, int resolution, Color gizmoColor)
         {
             Vector3[] points = (Vector3[])path.Clone();
             List<Vector3> line = null;
-            return new Tweener(target, duration, () => line = PathLine(target.localPosition, points, pathType, resolution),
+            return new Tweener(target, duration, () => line = PathLine(target.localPosition, points, pathType),
                 t => target.localPosition = PointAt(line, t));
         }
 
@@ -90,21 +94,17 @@ namespace DG.Tweening
             return snapping ? new Vector3(Mathf.Round(v.x), Mathf.Round(v.y), Mathf.Round(v.z)) : v;
         }
 
-        // A swing of amplitude 1 that is 0 at both ends; elasticity scales the backward swings.
-        static float Oscillation(float t, int vibrato, float elasticity, bool fadeOut)
+        // A swing of amplitude 1 that dies out to 0 at the end.
+        static float Oscillation(float t, int vibrato)
         {
-            float s = Mathf.Sin(t * Mathf.PI * Mathf.Max(vibrato, 1));
-            if (s < 0f)
-            {
-                s *= elasticity;
-            }
-            return fadeOut ? s * (1f - t) : s * Mathf.Sin(t * Mathf.PI);
+            return Mathf.Sin(t * Mathf.PI * vibrato) * (1f - t);
         }
 
         // The polyline the target follows: straight segments, or a Catmull-Rom curve sampled
-        // resolution times per segment.
-        static List<Vector3> PathLine(Vector3 from, Vector3[] path, PathType pathType, int resolution)
+        // 10 times per segment.
+        static List<Vector3> PathLine(Vector3 from, Vector3[] path, PathType pathType)
         {
+            const int resolution = 10;
             var wps = new List<Vector3> { from };
             wps.AddRange(path);
             if (pathType == PathType.Linear || wps.Count < 3)

@@ -11,12 +11,12 @@ namespace DG.Tweening
 
     // Only held by an inspector field (ColoringActivityManager.FlashEaseType); every tween here
     // eases with DOTween's default, OutQuad.
-    public enum Ease { Unset, Linear, OutQuad }
+    public enum Ease { }
 
     public enum PathType { Linear, CatmullRom }
 
     // Only affects orientation when a look-at is set, which no caller does.
-    public enum PathMode { Full3D, Sidescroller2D }
+    public enum PathMode { Sidescroller2D }
 
     /// <summary>
     /// One running tween: after its delay it captures the start value (onStart), then feeds
@@ -71,19 +71,6 @@ namespace DG.Tweening
         {
             onComplete = action;
             return this;
-        }
-
-        internal void Kill(bool complete)
-        {
-            if (killed)
-            {
-                return;
-            }
-            killed = true;
-            if (complete)
-            {
-                Finish();
-            }
         }
 
         // Advances by dt; returns false once the tween is over.
@@ -141,13 +128,7 @@ namespace DG.Tweening
 
         void Finish()
         {
-            if (!started)
-            {
-                started = true;
-                onStart();
-            }
-            int last = Math.Max(loops, 1) - 1;
-            apply(loopType == LoopType.Yoyo && last % 2 == 1 ? 0f : 1f);
+            apply(1f);
             if (onComplete != null)
             {
                 onComplete();
@@ -177,19 +158,16 @@ namespace DG.Tweening
             tweens.Add(tween);
         }
 
-        internal static int Kill(UnityEngine.Object target, bool complete)
+        internal static void Kill(UnityEngine.Object target)
         {
-            int count = 0;
-            foreach (var tween in tweens.ToArray())
+            foreach (var tween in tweens)
             {
-                if (ReferenceEquals(tween.target, target) && !tween.killed)
+                if (ReferenceEquals(tween.target, target))
                 {
-                    tween.Kill(complete);
-                    count++;
+                    tween.killed = true;
                 }
             }
             tweens.RemoveAll(t => t.killed);
-            return count;
         }
 
         void Update()

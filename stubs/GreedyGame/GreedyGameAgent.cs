@@ -32,11 +32,10 @@ namespace GreedyGame.Runtime
         }
 
         IAgentListener listener;
-        bool admobMediation;
 
+        // Mediation only changes which networks fill the campaign: nothing here depends on it.
         public void enableAdmobMediation(bool enable)
         {
-            admobMediation = enable;
         }
 
         public void init(IAgentListener agentListener)

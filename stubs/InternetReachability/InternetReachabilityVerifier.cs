@@ -6,12 +6,12 @@ using UnityEngine;
 
 /// <summary>
 /// On Awake it sends a GET to the RemoteSettings key "reachability_url" in the background; a
-/// success status makes status NetVerified on a later frame, a failed request Error. Without
-/// the key nothing is contacted and the status is Offline.
+/// success status makes status NetVerified on a later frame. Without the key nothing is contacted
+/// and the status stays Offline. (Callers only ask whether the net is verified.)
 /// </summary>
 public class InternetReachabilityVerifier : MonoBehaviour
 {
-    public enum Status { Offline, PendingVerification, Error, NetVerified }
+    public enum Status { Offline, NetVerified }
 
     const string URL_KEY = "reachability_url";
     static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -19,33 +19,30 @@ public class InternetReachabilityVerifier : MonoBehaviour
     public static InternetReachabilityVerifier Instance;
 
     public Status status = Status.Offline;
-    Task<Status> pending;
+    Task<bool> pending;
 
     void Awake()
     {
         Instance = this;
         string url = RemoteSettings.GetString(URL_KEY, string.Empty);
-        if (string.IsNullOrEmpty(url))
+        if (!string.IsNullOrEmpty(url))
         {
-            status = Status.Offline;
-            return;
+            pending = Verify(url);
         }
-        status = Status.PendingVerification;
-        pending = Verify(url);
     }
 
-    static async Task<Status> Verify(string url)
+    static async Task<bool> Verify(string url)
     {
         try
         {
             using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false))
             {
-                return response.IsSuccessStatusCode ? Status.NetVerified : Status.Error;
+                return response.IsSuccessStatusCode;
             }
         }
         catch (Exception)
         {
-            return Status.Error;
+            return false;
         }
     }
 
@@ -54,7 +51,7 @@ public class InternetReachabilityVerifier : MonoBehaviour
     {
         if (pending != null && pending.IsCompleted)
         {
-            status = pending.Result;
+            status = pending.Result ? Status.NetVerified : Status.Offline;
             pending = null;
         }
     }

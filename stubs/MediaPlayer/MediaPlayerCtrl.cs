@@ -1,5 +1,4 @@
 // Stand-in for the MediaPlayerCtrl video player plug-in component; the plug-in is not available here.
-using System;
 using System.IO;
 using System.Text;
 using UnityEngine;

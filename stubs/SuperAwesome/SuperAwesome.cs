@@ -5,11 +5,12 @@ using UnityEngine;
 
 namespace tv.superawesome.sdk.publisher
 {
-    public enum SAEvent { adLoaded, adShown, adFailedToShow, adClosed }
+    // Callers only act on an ad closing.
+    public enum SAEvent { adClosed }
 
     /// <summary>
     /// The loaded placements of one full-screen format: a load makes the placement ready, a play
-    /// uses it up, tells the host and closes at once (adShown, then adClosed).
+    /// uses it up, tells the host and closes at once (adClosed).
     /// </summary>
     class SAPlacements
     {
@@ -30,7 +31,6 @@ namespace tv.superawesome.sdk.publisher
         public void Load(int placementId)
         {
             loaded.Add(placementId);
-            callback?.Invoke(placementId, SAEvent.adLoaded);
         }
 
         public bool HasAdAvailable(int placementId)
@@ -40,14 +40,11 @@ namespace tv.superawesome.sdk.publisher
 
         public void Play(int placementId)
         {
-            if (!loaded.Remove(placementId))
+            if (loaded.Remove(placementId))
             {
-                callback?.Invoke(placementId, SAEvent.adFailedToShow);
-                return;
+                EngineHost.Output?.Invoke("ad shown: superawesome " + kind + " " + placementId);
+                callback?.Invoke(placementId, SAEvent.adClosed);
             }
-            EngineHost.Output?.Invoke("ad shown: superawesome " + kind + " " + placementId);
-            callback?.Invoke(placementId, SAEvent.adShown);
-            callback?.Invoke(placementId, SAEvent.adClosed);
         }
     }
 

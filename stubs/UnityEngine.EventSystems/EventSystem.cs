@@ -1,23 +1,9 @@
 // Stand-in for Unity's UnityEngine.EventSystems.EventSystem (engine not available here).
 namespace UnityEngine.EventSystems
 {
-    // Only what event data needs: the current event system, set while one is enabled.
+    // Only named when pointer event data is made; no scene adds one, so there is no current one.
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current { get; set; }
-
-        protected override void OnEnable()
-        {
-            base.OnEnable();
-            if (current == null)
-                current = this;
-        }
-
-        protected override void OnDisable()
-        {
-            if (current == this)
-                current = null;
-            base.OnDisable();
-        }
+        public static EventSystem current { get; }
     }
 }

@@ -3,20 +3,12 @@ namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
     {
-        protected virtual void OnEnable()
-        {
-        }
-
         protected virtual void Start()
         {
         }
 
-        protected virtual void OnDisable()
-        {
-        }
-
         // True while the component is enabled and its GameObject is active in the hierarchy.
-        public virtual bool IsActive()
+        public bool IsActive()
         {
             return enabled && gameObject.activeInHierarchy;
         }

@@ -5,18 +5,11 @@ using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
-        internal string sceneName;
-        internal int handle;   // one per load
-        public string name { get { return sceneName; } }
-        public bool IsValid() { return sceneName != null; }
-        public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName && a.handle == b.handle; }
-        public static bool operator !=(Scene a, Scene b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Scene s && s == this; }
-        public override int GetHashCode() { return (sceneName ?? "").GetHashCode(); }
+        public string name { get; internal set; }
     }
 
     // Loads happen at the end of the current frame (EngineHost.Step): the scene's objects are destroyed,
@@ -24,52 +17,37 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         internal static Scene active = new Scene();
-        static int loads;
         internal static string pending;
-        internal static AsyncOperation pendingOperation;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
 
         public static Scene GetActiveScene() { return active; }
 
-        public static void LoadScene(string sceneName) { Request(sceneName); }
-        public static void LoadScene(int sceneBuildIndex) { Request(NameOf(sceneBuildIndex)); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return Request(sceneName); }
-
-        static string NameOf(int index) { return EngineHost.SceneNames.ElementAtOrDefault(index); }
-
-        static AsyncOperation Request(string sceneName)
+        public static void LoadScene(string sceneName)
         {
-            if (sceneName == null || !EngineHost.SceneNames.Contains(sceneName))
-            {
-                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded: it is not registered");
-                return null;
-            }
-            pending = sceneName;
-            pendingOperation = new AsyncOperation();
-            return pendingOperation;
+            if (EngineHost.SceneNames.Contains(sceneName)) pending = sceneName;
+            else Debug.LogError("Scene '" + sceneName + "' couldn't be loaded: it is not registered");
         }
+        public static AsyncOperation LoadSceneAsync(string sceneName) { LoadScene(sceneName); return new AsyncOperation(); }
 
         // Called by EngineHost at the end of a frame.
         internal static void PerformPending()
         {
             if (pending == null) return;
             string sceneName = pending;
-            AsyncOperation op = pendingOperation;
-            pending = null; pendingOperation = null;
+            pending = null;
             Scene old = active;
             foreach (GameObject go in EngineHost.LiveObjects().Where(g => g.transform.parent == null && !g.dontDestroyOnLoad).ToList())
                 Lifecycle.DestroyNow(go);
-            try { if (old.IsValid()) sceneUnloaded?.Invoke(old); }
+            try { if (old.name != null) sceneUnloaded?.Invoke(old); }
             catch (Exception e) { Debug.LogException(e); }
-            active = new Scene { sceneName = sceneName, handle = ++loads };
+            active = new Scene { name = sceneName };
             EngineHost.BuildScene(sceneName);
-            op.Finish();
             try { sceneLoaded?.Invoke(active, LoadSceneMode.Single); }
             catch (Exception e) { Debug.LogException(e); }
         }
 
-        internal static void Reset() { active = new Scene(); pending = null; pendingOperation = null; }
+        internal static void Reset() { active = new Scene(); pending = null; }
     }
 }

@@ -10,37 +10,12 @@ namespace UnityEngine.UI
         [Serializable]
         public class OptionData
         {
-            [SerializeField]
-            private string m_Text;
-            [SerializeField]
-            private Sprite m_Image;
-
-            public OptionData()
-            {
-            }
-
             public OptionData(string text)
             {
-                m_Text = text;
+                this.text = text;
             }
 
-            public OptionData(string text, Sprite image)
-            {
-                m_Text = text;
-                m_Image = image;
-            }
-
-            public string text
-            {
-                get { return m_Text; }
-                set { m_Text = value; }
-            }
-
-            public Sprite image
-            {
-                get { return m_Image; }
-                set { m_Image = value; }
-            }
+            public string text { get; set; }
         }
 
         [Serializable]
@@ -48,14 +23,9 @@ namespace UnityEngine.UI
         {
         }
 
-        [SerializeField]
         private Text m_CaptionText;
-        [SerializeField]
         private List<OptionData> m_Options = new List<OptionData>();
-        [SerializeField]
         private int m_Value;
-        [SerializeField]
-        private DropdownEvent m_OnValueChanged = new DropdownEvent();
 
         // The Text showing the chosen option.
         public Text captionText
@@ -81,24 +51,14 @@ namespace UnityEngine.UI
                     return;
                 m_Value = Mathf.Clamp(value, 0, m_Options.Count - 1);
                 RefreshShownValue();
-                m_OnValueChanged.Invoke(m_Value);
+                onValueChanged.Invoke(m_Value);
             }
         }
 
-        public DropdownEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        protected override void Start()
-        {
-            base.Start();
-            RefreshShownValue();
-        }
+        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
 
         // Shows the chosen option's text in the caption.
-        public void RefreshShownValue()
+        private void RefreshShownValue()
         {
             if (m_CaptionText == null)
                 return;
@@ -106,13 +66,6 @@ namespace UnityEngine.UI
                 m_CaptionText.text = m_Options[Mathf.Clamp(m_Value, 0, m_Options.Count - 1)].text;
             else
                 m_CaptionText.text = string.Empty;
-        }
-
-        public void AddOptions(List<string> options)
-        {
-            foreach (string option in options)
-                m_Options.Add(new OptionData(option));
-            RefreshShownValue();
         }
     }
 }

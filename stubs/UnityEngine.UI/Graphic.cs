@@ -6,25 +6,12 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : UIBehaviour
     {
-        [SerializeField]
-        private Color m_Color = Color.white;
-        [SerializeField]
-        private Material m_Material;
-
         // Each cross-fade takes a new id, so an older fade still running stops.
         private int m_FadeId;
 
-        public virtual Color color
-        {
-            get { return m_Color; }
-            set { m_Color = value; }
-        }
+        public Color color { get; set; } = Color.white;
 
-        public virtual Material material
-        {
-            get { return m_Material; }
-            set { m_Material = value; }
-        }
+        public Material material { get; set; }
 
         public RectTransform rectTransform
         {
@@ -45,7 +32,7 @@ namespace UnityEngine.UI
 
         // Fades the renderer's alpha to alpha over duration seconds of frames; at once when the
         // object is inactive.
-        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {
             m_FadeId++;
             if (duration <= 0f || !gameObject.activeInHierarchy)

@@ -5,13 +5,6 @@ namespace UnityEngine.UI
 {
     public class GridLayoutGroup : UIBehaviour
     {
-        [SerializeField]
-        private Vector2 m_CellSize = new Vector2(100f, 100f);
-
-        public Vector2 cellSize
-        {
-            get { return m_CellSize; }
-            set { m_CellSize = value; }
-        }
+        public Vector2 cellSize { get; set; }
     }
 }

@@ -3,16 +3,9 @@ namespace UnityEngine.UI
 {
     public class Image : Graphic
     {
-        [SerializeField]
-        private Sprite m_Sprite;
-        [SerializeField]
         private float m_FillAmount = 1f;
 
-        public Sprite sprite
-        {
-            get { return m_Sprite; }
-            set { m_Sprite = value; }
-        }
+        public Sprite sprite { get; set; }
 
         // Part of the image shown, from 0 to 1.
         public float fillAmount

@@ -16,12 +16,7 @@ namespace UnityEngine.UI
         {
         }
 
-        [SerializeField]
         private string m_Text = string.Empty;
-        [SerializeField]
-        private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-        [SerializeField]
-        private SubmitEvent m_OnEndEdit = new SubmitEvent();
 
         // Setting a different text raises onValueChanged with it.
         public string text
@@ -33,21 +28,13 @@ namespace UnityEngine.UI
                 if (m_Text == newText)
                     return;
                 m_Text = newText;
-                m_OnValueChanged.Invoke(m_Text);
+                onValueChanged.Invoke(m_Text);
             }
         }
 
-        public OnChangeEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
+        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
 
         // Raised with the text when editing ends.
-        public SubmitEvent onEndEdit
-        {
-            get { return m_OnEndEdit; }
-            set { m_OnEndEdit = value; }
-        }
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
     }
 }

@@ -9,12 +9,9 @@ namespace UnityEngine.UI
     // until it reaches an end or StopMovement is called.
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
-        [SerializeField]
+        private const float DecelerationRate = 0.135f;
+
         private RectTransform m_Content;
-        [SerializeField]
-        private RectTransform m_Viewport;
-        [SerializeField]
-        private float m_DecelerationRate = 0.135f;
 
         private Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
         private Vector2 m_Velocity;
@@ -24,12 +21,6 @@ namespace UnityEngine.UI
         {
             get { return m_Content; }
             set { m_Content = value; }
-        }
-
-        public RectTransform viewport
-        {
-            get { return m_Viewport; }
-            set { m_Viewport = value; }
         }
 
         public float horizontalNormalizedPosition
@@ -45,15 +36,13 @@ namespace UnityEngine.UI
 
         public virtual void OnBeginDrag(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive())
-                return;
             m_Velocity = Vector2.zero;
             m_Dragging = true;
         }
 
         public virtual void OnDrag(PointerEventData eventData)
         {
-            if (!m_Dragging || eventData.button != PointerEventData.InputButton.Left || !IsActive())
+            if (!m_Dragging)
                 return;
             if (Time.deltaTime > 0f)
                 m_Velocity = eventData.delta / Time.deltaTime;
@@ -62,8 +51,6 @@ namespace UnityEngine.UI
 
         public virtual void OnEndDrag(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left)
-                return;
             m_Dragging = false;
         }
 
@@ -72,7 +59,7 @@ namespace UnityEngine.UI
             if (m_Dragging || m_Velocity == Vector2.zero)
                 return;
             float deltaTime = Time.deltaTime;
-            m_Velocity *= Mathf.Pow(m_DecelerationRate, deltaTime);
+            m_Velocity *= Mathf.Pow(DecelerationRate, deltaTime);
             if (m_Velocity.magnitude < 1f)
                 m_Velocity = Vector2.zero;
             Scroll(m_Velocity * deltaTime);
@@ -99,7 +86,7 @@ namespace UnityEngine.UI
         // How much of the content lies outside the view, per axis.
         private Vector2 HiddenSize()
         {
-            RectTransform view = m_Viewport != null ? m_Viewport : GetComponent<RectTransform>();
+            RectTransform view = GetComponent<RectTransform>();
             if (m_Content == null || view == null)
                 return Vector2.zero;
             return m_Content.rect.size - view.rect.size;

@@ -11,47 +11,22 @@ namespace UnityEngine.UI
         {
         }
 
-        [SerializeField]
-        private float m_MinValue = 0f;
-        [SerializeField]
-        private float m_MaxValue = 1f;
-        [SerializeField]
         private float m_Value;
-        [SerializeField]
-        private SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; Set(m_Value); }
-        }
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; Set(m_Value); }
-        }
-
-        // Clamped to minValue..maxValue; a change raises onValueChanged.
+        // Clamped to the default range 0..1 (no caller changes it); a change raises onValueChanged.
         public float value
         {
             get { return m_Value; }
-            set { Set(value); }
-        }
-
-        public SliderEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        private void Set(float input)
-        {
-            float newValue = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-            if (m_Value == newValue)
-                return;
-            m_Value = newValue;
-            m_OnValueChanged.Invoke(newValue);
+            set
+            {
+                float newValue = Mathf.Clamp01(value);
+                if (m_Value == newValue)
+                    return;
+                m_Value = newValue;
+                onValueChanged.Invoke(newValue);
+            }
         }
     }
 }

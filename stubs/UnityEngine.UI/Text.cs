@@ -3,11 +3,10 @@ namespace UnityEngine.UI
 {
     public class Text : Graphic
     {
-        [SerializeField]
         private string m_Text = string.Empty;
 
         // Never null: setting null stores an empty string.
-        public virtual string text
+        public string text
         {
             get { return m_Text; }
             set { m_Text = value ?? string.Empty; }

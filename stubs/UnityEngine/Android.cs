@@ -5,22 +5,17 @@ using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            throw new Exception("AndroidJavaObject " + className + ": no Java VM (not an Android player)");
-        }
         public T Call<T>(string methodName, params object[] args) { throw new Exception("no Java VM"); }
-        public void Call(string methodName, params object[] args) { throw new Exception("no Java VM"); }
         public T GetStatic<T>(string fieldName) { throw new Exception("no Java VM"); }
-        public T CallStatic<T>(string methodName, params object[] args) { throw new Exception("no Java VM"); }
-        public void CallStatic(string methodName, params object[] args) { throw new Exception("no Java VM"); }
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className) { }
+        public AndroidJavaClass(string className)
+        {
+            throw new Exception("AndroidJavaClass " + className + ": no Java VM (not an Android player)");
+        }
     }
 }

@@ -1,5 +1,4 @@
-// Stand-in for Unity's Animator, AnimatorStateInfo, legacy Animation, AnimationClip and AnimationState (engine not available here).
-using System;
+// Stand-in for Unity's Animator, AnimatorStateInfo, AnimatorClipInfo, legacy Animation and AnimationClip (engine not available here).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -7,10 +6,7 @@ namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        internal string stateName;
-        internal float stateLength, stateTime;
-        public float length { get { return stateLength; } }
-        public bool IsName(string name) { return name == stateName || name == "Base Layer." + stateName; }
+        public float length { get; internal set; }
     }
 
     public struct AnimatorClipInfo
@@ -59,18 +55,13 @@ namespace UnityEngine
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
         public void SetTrigger(string name) { triggers.Add(name); }
 
-        public void Play(string stateName) { Play(stateName, -1, 0f); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-        public void Play(string stateName, int layer, float normalizedTime)
+        public void Play(string stateName)
         {
             State s = states.FirstOrDefault(x => x.name == stateName);
-            if (s == null) { Debug.LogWarning("Animator.Play: state " + stateName + " could not be found"); return; }
-            Enter(s);
-            stateTime = normalizedTime * s.length;
+            if (s == null) Debug.LogWarning("Animator.Play: state " + stateName + " could not be found");
+            else Enter(s);
         }
 
         // Back to the default state with parameters cleared.
@@ -78,7 +69,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return current == null ? new AnimatorStateInfo() : new AnimatorStateInfo { stateName = current.name, stateLength = current.length, stateTime = stateTime };
+            return new AnimatorStateInfo { length = current == null ? 0f : current.length };
         }
 
         // A state of length 0 has no clip (an empty state).
@@ -94,7 +85,7 @@ namespace UnityEngine
             if (t.to == current?.name || t.from != null && t.from != current?.name) return false;
             if (triggers.Contains(t.parameter)) return t.value == null || t.value is bool b && b;
             if (t.value == null) return false;
-            object v = parameters.TryGetValue(t.parameter, out object set) ? set : t.value is bool ? false : t.value is int ? 0 : (object)0f;
+            object v = parameters.TryGetValue(t.parameter, out object set) ? set : t.value is bool ? false : (object)0;
             return v.Equals(t.value);
         }
 
@@ -136,41 +127,22 @@ namespace UnityEngine
         public float length { get; set; } = 1f;
     }
 
-    public sealed class AnimationState
-    {
-        internal float startedAt = -1f;
-        public AnimationClip clip { get; internal set; }
-        public string name { get; internal set; }
-        public float length { get { return clip.length; } }
-        internal bool Playing { get { return startedAt >= 0f && Time.time < startedAt + length; } }
-    }
-
-    // Legacy animation: clips added by name (AddClip); Play starts one, isPlaying until its length has passed.
+    // Legacy animation: clips added by name (AddClip). Nothing is drawn, so playing changes
+    // nothing the game reads.
     public sealed class Animation : Behaviour
     {
-        internal List<AnimationState> states = new List<AnimationState>();
+        internal Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 
         public AnimationClip clip { get; set; }
-        public bool isPlaying { get { return enabled && states.Any(s => s.Playing); } }
-        public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
-        public AnimationClip GetClip(string name) { return this[name]?.clip; }
+        public AnimationClip GetClip(string name) { return clips.TryGetValue(name, out AnimationClip c) ? c : null; }
 
         public void AddClip(AnimationClip clip, string newName)
         {
-            states.RemoveAll(s => s.name == newName);
-            states.Add(new AnimationState { clip = clip, name = newName });
+            clips[newName] = clip;
             if (this.clip == null) this.clip = clip;
         }
 
-        public bool Play() { return clip != null && Play(states.FirstOrDefault(s => s.clip == clip)?.name ?? clip.name); }
-        public bool Play(string animation)
-        {
-            AnimationState s = this[animation];
-            if (s == null) return false;
-            Stop();
-            s.startedAt = Time.time;
-            return true;
-        }
-        public void Stop() { foreach (AnimationState s in states) s.startedAt = -1f; }
+        public bool Play() { return clip != null; }
+        public bool Play(string animation) { return clips.ContainsKey(animation); }
     }
 }

@@ -10,13 +10,12 @@ using StbImageWriteSharp;
 namespace UnityEngine
 {
     // Registered resources first (EngineHost.RegisterResource), then files under Assets/Resources:
-    // .png/.jpg -> Texture2D or Sprite, .wav -> AudioClip, .json/.txt/.bytes -> TextAsset. Missing: null.
+    // .png -> Texture2D or Sprite, .wav -> AudioClip, .json/.txt -> TextAsset. Missing: null.
     public static class Resources
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-        static readonly string[] extensions = { ".png", ".jpg", ".wav", ".json", ".txt", ".bytes" };
+        static readonly string[] extensions = { ".png", ".wav", ".json", ".txt" };
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type type)
         {
@@ -41,44 +40,29 @@ namespace UnityEngine
             switch (Path.GetExtension(file))
             {
                 case ".png":
-                case ".jpg":
                     var tex = new Texture2D(2, 2) { name = name };
                     tex.LoadImage(File.ReadAllBytes(file));
                     o = type == typeof(Sprite) ? Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f)) : tex;
                     break;
                 case ".wav": o = AudioClip.FromWav(name, File.ReadAllBytes(file)); break;
-                default: o = new TextAsset(File.ReadAllBytes(file)); break;
+                default: o = new TextAsset(File.ReadAllText(file)); break;
             }
             o.name = name;
             loaded[key] = o;
             return o;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static Object[] LoadAll(string path, Type type)
+        // The files of a folder (callers load pictures; no prefab is registered under one).
+        public static T[] LoadAll<T>(string path) where T : Object
         {
-            string prefix = path.TrimEnd('/');
-            var found = EngineHost.Resources()
-                .Where(r => prefix == "" || r.Key == prefix || r.Key.StartsWith(prefix + "/"))
-                .Select(r => Fit(r.Value, type)).Where(o => o != null).ToList();
             string dir = Path.Combine(Application.dataPath, "Resources", path);
-            if (Directory.Exists(dir))
-                foreach (string f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
-                    if (extensions.Contains(Path.GetExtension(f)))
-                    {
-                        Object o = Fit(FromFile(f, type), type);
-                        if (o != null) found.Add(o);
-                    }
-            return found.ToArray();
+            if (!Directory.Exists(dir)) return new T[0];
+            return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal)
+                .Where(f => extensions.Contains(Path.GetExtension(f))).Select(f => Fit(FromFile(f, typeof(T)), typeof(T)))
+                .OfType<T>().ToArray();
         }
 
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.Finish();
-            return op;
-        }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
 
     public class UnityException : Exception
@@ -88,19 +72,13 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
-        internal TextAsset(byte[] bytes) { data = bytes; }
-        public string text { get { return Encoding.UTF8.GetString(data); } }
-        public byte[] bytes { get { return data; } }
+        internal TextAsset(string text) { this.text = text; }
+        public string text { get; }
         public override string ToString() { return text; }
     }
 
     public abstract class Texture : Object
     {
-        public abstract int width { get; }
-        public abstract int height { get; }
     }
 
     // Pixels are kept bottom row first, as Unity does.
@@ -115,11 +93,10 @@ namespace UnityEngine
             pixels = new Color32[w * h];
         }
 
-        public override int width { get { return w; } }
-        public override int height { get { return h; } }
+        public int width { get { return w; } }
+        public int height { get { return h; } }
 
         public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, h - 1) * w + Mathf.Clamp(x, 0, w - 1)]; }
-        public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = color; }
         public Color[] GetPixels() { return pixels.Select(p => (Color)p).ToArray(); }
         public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
         public void SetPixels(Color[] colors) { CheckSize(colors.Length); pixels = colors.Select(c => (Color32)c).ToArray(); }
@@ -161,40 +138,28 @@ namespace UnityEngine
         }
     }
 
+    // 100 pixels per unit. Callers read only the size of the bounds: they are centred here
+    // whatever the pivot.
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; }
-        public Bounds bounds
-        {
-            get
-            {
-                Vector2 size = rect.size / pixelsPerUnit;
-                Vector2 center = (rect.size * 0.5f - pivot) / pixelsPerUnit;
-                return new Bounds(center, size);
-            }
-        }
+        Vector2 size;
+        public Bounds bounds { get { return new Bounds(Vector3.zero, size); } }
 
-        // pivot is given normalised (0..1 of the rect), kept in pixels as Unity reports it.
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = Vector2.Scale(pivot, rect.size), pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+            return new Sprite { size = rect.size / 100f, name = texture != null ? texture.name : "" };
         }
     }
 
     public sealed class AudioClip : Object
     {
         public int samples { get; private set; }
-        public int channels { get; private set; } = 1;
         public int frequency { get; private set; } = 44100;
         public float length { get { return frequency == 0 ? 0f : (float)samples / frequency; } }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+            return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
         }
 
         // Only the header matters here: the length of the sound.
@@ -224,11 +189,9 @@ namespace UnityEngine
         public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
+    // Nothing is drawn: callers only set a material or take it away.
     public class Material : Object
     {
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; name = source.name; }
-        public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
+        public Material(Shader shader) { }
     }
 }

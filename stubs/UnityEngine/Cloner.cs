@@ -1,6 +1,5 @@
 // Stand-in for Unity's Object.Instantiate copying (engine not available here): serialized fields copied, references into the copied tree remapped.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -11,19 +10,14 @@ namespace UnityEngine
     internal static class Cloner
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        static readonly Type[] engineBases = { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform), typeof(RectTransform) };
+        static readonly Type[] engineBases = { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
 
-        internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation, bool worldSpace)
+        // Callers copy prefabs (GameObjects or their components): under a parent keeping local
+        // placement, or at a world position.
+        internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                Object copy = original.CloneAsset();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
-
+            GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject clone = CopyTree(source, map);
             clone.name = source.name + "(Clone)";
@@ -31,11 +25,9 @@ namespace UnityEngine
             foreach (var pair in map.ToList())
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, map);
 
-            Transform t = clone.transform, st = source.transform;
-            if (parent != null) t.SetParent(parent, worldSpace);
-            if (position.HasValue) t.position = position.Value;
-            if (rotation.HasValue) t.rotation = rotation.Value;
-            if (!position.HasValue && parent != null && worldSpace) t.position = st.position;
+            Transform t = clone.transform;
+            if (parent != null) t.SetParent(parent, false);
+            if (position.HasValue) { t.position = position.Value; t.rotation = rotation; }
             clone.isAsset = false;
             clone.dontDestroyOnLoad = false;
             Lifecycle.Refresh(clone);
@@ -82,7 +74,7 @@ namespace UnityEngine
         // Engine stand-in components (this assembly): all their own fields.
         static bool Copied(FieldInfo f, bool engineType)
         {
-            if (f.IsNotSerialized || f.IsLiteral) return false;
+            if (f.IsNotSerialized) return false;
             return engineType || !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
         }
 
@@ -117,20 +109,7 @@ namespace UnityEngine
                 for (int i = 0; i < a.Length; i++) na.SetValue(Map(a.GetValue(i), map), i);
                 return na;
             }
-            if (v is IList list && type.IsGenericType)
-            {
-                var nl = (IList)Activator.CreateInstance(type);
-                map[v] = nl;
-                foreach (object e in list) nl.Add(Map(e, map));
-                return nl;
-            }
-            if (v is IDictionary dict && type.IsGenericType)
-            {
-                var nd = (IDictionary)Activator.CreateInstance(type);
-                map[v] = nd;
-                foreach (DictionaryEntry e in dict) nd[Map(e.Key, map)] = Map(e.Value, map);
-                return nd;
-            }
+            // Lists and dictionaries too: their arrays are copied element by element.
             if (type.IsSerializable || type.Assembly == typeof(Object).Assembly) return CopyObject(v, map);
             return v;
         }
@@ -142,7 +121,7 @@ namespace UnityEngine
             map[v] = n;
             for (Type t = v.GetType(); t != null; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Fields))
-                    if (!f.IsLiteral) f.SetValue(n, Map(f.GetValue(v), map));
+                    f.SetValue(n, Map(f.GetValue(v), map));
             return n;
         }
     }

@@ -10,8 +10,6 @@ namespace UnityEngine
         float endsAt = -1f, pausedLeft = -1f;
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public bool mute { get; set; }
         public bool loop { get; set; }
         public bool isPlaying { get { return endsAt >= 0f && (loop || Time.time < endsAt); } }
 
@@ -22,17 +20,19 @@ namespace UnityEngine
             pausedLeft = -1f;
             EngineHost.Output("play " + clip.name);
         }
-        public void PlayOneShot(AudioClip oneShot) { PlayOneShot(oneShot, 1f); }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale) { if (oneShot != null) EngineHost.Output("play " + oneShot.name); }
         public void Stop() { endsAt = -1f; pausedLeft = -1f; }
         public void Pause() { if (isPlaying) { pausedLeft = Math.Max(0f, endsAt - Time.time); endsAt = -1f; } }
         public void UnPause() { if (pausedLeft >= 0f) { endsAt = Time.time + pausedLeft; pausedLeft = -1f; } }
     }
 
     // main: the first enabled camera tagged MainCamera, else the first enabled camera.
-    // Orthographic mapping of the world onto Screen.width x Screen.height around the camera's position.
+    // Orthographic mapping of the world onto Screen.width x Screen.height around the camera's position;
+    // the view is 2 * OrthographicSize world units high (no scene changes Unity's default size, 5).
     public sealed class Camera : Behaviour
     {
+        internal const float OrthographicSize = 5f;
+        const float PixelsPerUnit = Screen.height / (2f * OrthographicSize);
+
         public static Camera main
         {
             get
@@ -42,25 +42,15 @@ namespace UnityEngine
             }
         }
 
-        public bool orthographic { get; set; } = true;
-        public float orthographicSize { get; set; } = 5f;
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
-
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
-            Vector3 v = WorldToViewportPoint(p);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+            Vector3 c = transform.position;
+            return new Vector3((p.x - c.x) * PixelsPerUnit + Screen.width / 2f, (p.y - c.y) * PixelsPerUnit + Screen.height / 2f, p.z - c.z);
         }
-        public Vector3 WorldToViewportPoint(Vector3 p)
+        public Vector3 ScreenToWorldPoint(Vector3 s)
         {
             Vector3 c = transform.position;
-            return new Vector3((p.x - c.x) / (2f * orthographicSize * aspect) + 0.5f, (p.y - c.y) / (2f * orthographicSize) + 0.5f, p.z - c.z);
-        }
-        public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
-        public Vector3 ViewportToWorldPoint(Vector3 v)
-        {
-            Vector3 c = transform.position;
-            return new Vector3(c.x + (v.x - 0.5f) * 2f * orthographicSize * aspect, c.y + (v.y - 0.5f) * 2f * orthographicSize, c.z + v.z);
+            return new Vector3(c.x + (s.x - Screen.width / 2f) / PixelsPerUnit, c.y + (s.y - Screen.height / 2f) / PixelsPerUnit, c.z + s.z);
         }
     }
 
@@ -74,7 +64,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
     }
 
     public sealed class MeshRenderer : Renderer { }
@@ -97,19 +86,17 @@ namespace UnityEngine
 
     public sealed class BoxCollider2D : Collider2D { }
 
-    // No particles are drawn: the system only knows whether it plays. Play and Stop reach the child systems too.
+    // No particles are drawn: playing or stopping changes nothing the game reads.
     public sealed class ParticleSystem : Component
     {
-        bool playing;
-        public bool isPlaying { get { return playing; } }
-        public void Play() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.playing = true; }
-        public void Stop() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.playing = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
 
-    // A root Screen Space canvas is placed by the engine: its rect covers the screen (world units are pixels
-    // for an overlay canvas; for a camera canvas, pixels scaled onto the camera's view).
+    // A root canvas is placed by the engine: its rect covers the screen (world units are pixels for an
+    // overlay canvas; for a camera canvas, pixels scaled onto the camera's view, 100 units before it).
     public sealed class Canvas : Behaviour
     {
         static readonly System.Collections.Generic.List<Canvas> all = new System.Collections.Generic.List<Canvas>();
@@ -120,29 +107,27 @@ namespace UnityEngine
             all.RemoveAll(c => c.destroyed);
             foreach (Canvas c in all)
             {
-                if (c.gameObject == null || !(c.transform is RectTransform rt) || !c.isRootCanvas || c.renderMode == RenderMode.WorldSpace) continue;
+                if (c.gameObject == null || !(c.transform is RectTransform rt) || !c.isRootCanvas) continue;
                 Camera cam = c.renderMode == RenderMode.ScreenSpaceCamera ? c.worldCamera : null;
                 rt.anchorMin = rt.anchorMax = Vector2.zero;
                 rt.pivot = new Vector2(0.5f, 0.5f);
-                rt.sizeDelta = new Vector2(Screen.width, Screen.height) / c.scaleFactor;
+                rt.sizeDelta = new Vector2(Screen.width, Screen.height);
                 if (cam == null)
                 {
-                    rt.localScale = Vector3.one * c.scaleFactor;
+                    rt.localScale = Vector3.one;
                     rt.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
                 }
                 else
                 {
-                    rt.localScale = Vector3.one * (c.scaleFactor * 2f * cam.orthographicSize / Screen.height);
-                    rt.position = cam.transform.position + new Vector3(0f, 0f, c.planeDistance);
+                    rt.localScale = Vector3.one * (2f * Camera.OrthographicSize / Screen.height);
+                    rt.position = cam.transform.position + new Vector3(0f, 0f, 100f);
                 }
             }
         }
 
-        public float planeDistance { get; set; } = 100f;
         public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
-        public float scaleFactor { get; set; } = 1f;
-        public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
+        bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
         public static void ForceUpdateCanvases() { }
     }
 

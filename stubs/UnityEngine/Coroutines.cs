@@ -12,8 +12,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal Func<bool> resumeWhen;     // null: next frame
         internal bool atEndOfFrame, done;
@@ -28,27 +26,14 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    // A yielded IEnumerator is run as a nested coroutine: MoveNext says whether to keep waiting.
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
-    }
-
-    public class AsyncOperation : YieldInstruction
-    {
-        bool finished;
-        public bool isDone { get { return finished; } }
-        internal void Finish() { finished = true; }
-    }
+    // Callers only hold it: none waits on one.
+    public class AsyncOperation : YieldInstruction { }
 
     internal static class Coroutines
     {
         static readonly List<Coroutine> running = new List<Coroutine>();
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (owner.gameObject != null && !owner.gameObject.activeInHierarchy)
@@ -56,16 +41,16 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, root = routine, methodName = methodName };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             running.Add(c);
             Advance(c);
             return c;
         }
 
-        internal static void Stop(MonoBehaviour owner, Func<Coroutine, bool> which)
+        internal static void StopAll(MonoBehaviour owner)
         {
-            foreach (Coroutine c in running.Where(c => c.owner == (object)owner && which(c)).ToList()) Finish(c);
+            foreach (Coroutine c in running.Where(c => c.owner == (object)owner).ToList()) Finish(c);
         }
 
         static void Finish(Coroutine c) { c.done = true; running.Remove(c); }
@@ -97,7 +82,6 @@ namespace UnityEngine
                         return;
                     case WaitForEndOfFrame _: c.atEndOfFrame = true; return;
                     case Coroutine other: c.resumeWhen = () => other.done; return;
-                    case AsyncOperation op: c.resumeWhen = () => op.isDone; return;
                     default: return;
                 }
             }
@@ -121,7 +105,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopAll(MonoBehaviour owner) { Stop(owner, c => true); }
         internal static void Clear() { running.Clear(); }
     }
 
@@ -134,13 +117,9 @@ namespace UnityEngine
         {
             pending.Add(new Pending { owner = owner, method = method, due = Time.time + time, rate = rate });
         }
-        internal static void Cancel(MonoBehaviour owner, string method)
+        internal static void Cancel(MonoBehaviour owner)
         {
-            pending.RemoveAll(p => p.owner == (object)owner && (method == null || p.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return pending.Any(p => p.owner == (object)owner && (method == null || p.method == method));
+            pending.RemoveAll(p => p.owner == (object)owner);
         }
         internal static void RunDue()
         {

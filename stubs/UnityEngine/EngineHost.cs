@@ -13,7 +13,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
-        static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), releaseNext = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         static bool pointerPressed, pendingDown, pendingUp;
         internal static bool quitRequested;
         static bool quitDone;
@@ -47,7 +47,6 @@ namespace UnityEngine
             resources[path] = asset;
         }
         internal static Object Resource(string path) { return path != null && resources.TryGetValue(path, out Object o) ? o : null; }
-        internal static IEnumerable<KeyValuePair<string, Object>> Resources() { return resources; }
 
         // Scene-side: a prefab root. It and what is parented under it stay out of the world (no Awake, Update, Find) until Instantiate copies it.
         public static GameObject CreatePrefab(string name)
@@ -70,10 +69,9 @@ namespace UnityEngine
         public static void Step()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = DeltaTime;
             Time.realtimeSinceStartup += DeltaTime;
-            Time.deltaTime = DeltaTime * Time.timeScale;
-            Time.time += Time.deltaTime;
+            Time.deltaTime = DeltaTime;
+            Time.time += DeltaTime;
             ApplyInput();
             Canvas.DriveRoots();
 
@@ -96,7 +94,7 @@ namespace UnityEngine
                 quitDone = true;   // the player closes: every object gets OnDisable/OnDestroy
                 foreach (GameObject go in LiveObjects().Where(g => g.transform.parent == null).ToList()) Lifecycle.DestroyNow(go);
             }
-            Input.down.Clear(); Input.up.Clear();
+            Input.down.Clear();
             Input.pointerDown = Input.pointerUp = false;
         }
 
@@ -119,9 +117,7 @@ namespace UnityEngine
         }
         static void ApplyInput()
         {
-            foreach (KeyCode k in releaseNext) { Input.held.Remove(k); Input.up.Add(k); }
-            releaseNext.Clear();
-            foreach (KeyCode k in pressed) { Input.held.Add(k); Input.down.Add(k); releaseNext.Add(k); }
+            Input.down.UnionWith(pressed);
             pressed.Clear();
             if (pendingDown) { Input.pointerDown = true; Input.pointerHeld = true; }
             if (pendingUp) { Input.pointerUp = true; Input.pointerHeld = false; }
@@ -154,11 +150,10 @@ namespace UnityEngine
             Coroutines.Clear();
             Invokes.Clear();
             SceneManager.Reset();
-            Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0f;
+            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
             Time.frameCount = 0;
-            Time.timeScale = 1f;
-            pressed.Clear(); releaseNext.Clear();
-            Input.held.Clear(); Input.down.Clear(); Input.up.Clear();
+            pressed.Clear();
+            Input.down.Clear();
             Input.pointerHeld = Input.pointerDown = Input.pointerUp = pointerPressed = pendingDown = pendingUp = false;
             Input.pointer = Vector3.zero;
             quitRequested = quitDone = false;

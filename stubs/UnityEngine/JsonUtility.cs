@@ -24,36 +24,22 @@ namespace UnityEngine
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
             {
                 JsonProperty p = base.CreateProperty(member, memberSerialization);
-                p.Readable = p.Writable = true;
+                p.Writable = true;
                 return p;
             }
         }
 
-        static readonly FieldsOnly resolver = new FieldsOnly();
+        static readonly JsonSerializerSettings settings = new JsonSerializerSettings
+        {
+            ContractResolver = new FieldsOnly(),
+            ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
+            ObjectCreationHandling = ObjectCreationHandling.Replace,
+        };
 
-        static JsonSerializerSettings Settings(bool pretty)
+        public static T FromJson<T>(string json)
         {
-            return new JsonSerializerSettings
-            {
-                ContractResolver = resolver,
-                ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
-                ObjectCreationHandling = ObjectCreationHandling.Replace,
-                ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-                Formatting = pretty ? Formatting.Indented : Formatting.None,
-            };
-        }
-
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint) { return obj == null ? "" : JsonConvert.SerializeObject(obj, Settings(prettyPrint)); }
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-        public static object FromJson(string json, Type type)
-        {
-            if (string.IsNullOrEmpty(json)) return null;
-            return JsonConvert.DeserializeObject(json, type, Settings(false));
-        }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            JsonConvert.PopulateObject(json, objectToOverwrite, Settings(false));
+            if (string.IsNullOrEmpty(json)) return default(T);
+            return JsonConvert.DeserializeObject<T>(json, settings);
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's script lifecycle: Awake/OnEnable/Start/OnDisable/OnDestroy called by name, as the engine does (engine not available here).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -27,23 +26,21 @@ namespace UnityEngine
             return found;
         }
 
-        internal static object Call(MonoBehaviour mb, MethodInfo m, object[] args)
+        internal static void Call(MonoBehaviour mb, MethodInfo m, object[] args)
         {
             try
             {
                 if (args == null && m.GetParameters().Length == 1) args = new object[] { null };
-                return m.Invoke(mb, args);
+                m.Invoke(mb, args);
             }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
 
-        // Unity's message: a coroutine when it returns IEnumerator.
+        // Unity's message, e.g. Awake (no game script's returns a coroutine).
         internal static void Message(MonoBehaviour mb, string name)
         {
             MethodInfo m = FindMethod(mb.GetType(), name, false);
-            if (m == null || m.GetParameters().Length != 0) return;
-            object r = Call(mb, m, null);
-            if (r is IEnumerator e && !mb.destroyed) mb.StartCoroutine(e);
+            if (m != null && m.GetParameters().Length == 0) Call(mb, m, null);
         }
 
         // Brings every behaviour of go and its children in line with its active/enabled state.
@@ -99,7 +96,7 @@ namespace UnityEngine
                 if (mb.onEnabled) { mb.onEnabled = false; Message(mb, "OnDisable"); }
                 if (mb.awoken) Message(mb, "OnDestroy");
                 Coroutines.StopAll(mb);
-                Invokes.Cancel(mb, null);
+                Invokes.Cancel(mb);
                 EngineHost.Unregister(mb);
             }
             c.destroyed = true;

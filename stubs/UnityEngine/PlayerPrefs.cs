@@ -2,24 +2,24 @@
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
+    // Callers keep only ints.
     public static class PlayerPrefs
     {
-        static Dictionary<string, JToken> values;
+        static Dictionary<string, int> values;
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 
-        static Dictionary<string, JToken> Values
+        static Dictionary<string, int> Values
         {
             get
             {
                 if (values == null)
                     values = File.Exists(FilePath)
-                        ? JsonConvert.DeserializeObject<Dictionary<string, JToken>>(File.ReadAllText(FilePath)) ?? new Dictionary<string, JToken>()
-                        : new Dictionary<string, JToken>();
+                        ? JsonConvert.DeserializeObject<Dictionary<string, int>>(File.ReadAllText(FilePath))
+                        : new Dictionary<string, int>();
                 return values;
             }
         }
@@ -27,20 +27,10 @@ namespace UnityEngine
         internal static void Reload() { values = null; }
 
         // Written at once on every change, so a later start finds it even if the app was killed.
-        static void Put(string key, JToken value) { Values[key] = value; Save(); }
-
-        public static void SetInt(string key, int value) { Put(key, value); }
-        public static void SetFloat(string key, float value) { Put(key, value); }
-        public static void SetString(string key, string value) { Put(key, value); }
+        public static void SetInt(string key, int value) { Values[key] = value; Save(); }
         public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out JToken v) && v.Type == JTokenType.Integer ? (int)v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out JToken v) && v.Type == JTokenType.Float ? (float)v : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out JToken v) && v.Type == JTokenType.String ? (string)v : defaultValue; }
+        public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out int v) ? v : defaultValue; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values, Formatting.Indented)); }
     }
 }

@@ -16,13 +16,6 @@ namespace UnityEngine
 
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { JToken v = Value(key); return v == null ? defaultValue : v.ToString(); }
-        public static bool GetBool(string key) { return GetBool(key, false); }
-        public static bool GetBool(string key, bool defaultValue) { JToken v = Value(key); return v == null ? defaultValue : v.ToObject<bool>(); }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { JToken v = Value(key); return v == null ? defaultValue : v.ToObject<int>(); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { JToken v = Value(key); return v == null ? defaultValue : v.ToObject<float>(); }
-        public static bool HasKey(string key) { return Value(key) != null; }
-        public static event Action Updated;
+        public static bool GetBool(string key) { JToken v = Value(key); return v != null && v.ToObject<bool>(); }
     }
 }

@@ -10,32 +10,21 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float realtimeSinceStartup { get; internal set; }
-        public static int frameCount { get; internal set; }
+        internal static int frameCount;
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127, UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        Menu = 319, Mouse0 = 323, Mouse1, Mouse2
-    }
+    // The keys the game checks.
+    public enum KeyCode { Escape, C, D, U }
 
     // Fed by EngineHost.PressKey / SetPointer; edges are visible during one frame.
     public static class Input
     {
-        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         internal static bool pointerHeld, pointerDown, pointerUp;
         internal static Vector3 pointer;
 
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static Vector3 mousePosition { get { return pointer; } }
         public static bool GetMouseButton(int button) { return button == 0 && pointerHeld; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && pointerDown; }
@@ -45,16 +34,14 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; internal set; } = 1920;
-        public static int height { get; internal set; } = 1080;
-        public static float dpi { get { return 96f; } }   // a desktop monitor's
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public const int width = 1920, height = 1080;
+        public const float dpi = 96f;   // a desktop monitor's
+        public static int sleepTimeout { get; set; }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Application
@@ -109,12 +96,8 @@ namespace UnityEngine
         static readonly bool on = !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_DEBUG"));
         static void Write(string kind, object message) { if (on) Console.Error.WriteLine(kind + message); }
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
         public static void LogWarning(object message) { Write("warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("warning: ", message); }
         public static void LogError(object message) { Write("error: ", message); }
-        public static void LogError(object message, Object context) { Write("error: ", message); }
         public static void LogException(Exception exception) { Write("exception: ", exception); }
-        public static void LogException(Exception exception, Object context) { Write("exception: ", exception); }
     }
 }

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient();
         readonly Task<byte[]> request;
@@ -16,23 +16,19 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
                 request = client.GetByteArrayAsync(url);
                 return;
             }
             string path = url;
-            if (path.StartsWith("jar:")) path = path.Substring(4);
             if (path.StartsWith("file://")) path = path.Substring(7);
             try { data = File.ReadAllBytes(path); }
             catch (Exception e) { failure = e is FileNotFoundException || e is DirectoryNotFoundException ? "Couldn't open file " + path : e.Message; }
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return request == null || request.IsCompleted; } }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public override bool keepWaiting { get { return !isDone; } }
 
         void Collect()
         {
@@ -43,24 +39,6 @@ namespace UnityEngine
 
         public string error { get { Collect(); return failure; } }
         public byte[] bytes { get { Collect(); return data ?? new byte[0]; } }
-        public int bytesDownloaded { get { return bytes.Length; } }
-        public string text
-        {
-            get
-            {
-                string s = Encoding.UTF8.GetString(bytes);
-                return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
-            }
-        }
-        public Texture2D texture
-        {
-            get
-            {
-                var t = new Texture2D(2, 2);
-                t.LoadImage(bytes);
-                return t;
-            }
-        }
-        public void Dispose() { }
+        public string text { get { return Encoding.UTF8.GetString(bytes); } }
     }
 }
