@@ -45,7 +45,6 @@ namespace Tests
             foreach (string list in new[] { "3.20", "1.0-all", "1.0-3.21" })
             {
                 Remote("{\"no_ads_app_list\":\"" + list + "\"}");
-                AppConstants.ADS_REMOTE = true;
                 Assert.Equal(list == "1.0-3.21", AdLines(Relaunch()).Contains("ad shown: adincube banner Bottom"));
             }
             SoomlaHandler.MarkBoughtForTest("no_ads");

@@ -12,17 +12,14 @@ namespace Tests
 
         int ActivePiece() => Find("Piece1") != null ? 1 : 2;
 
-        /// <summary>Solves both rounds of a game: the piece of round 1, then the other one.</summary>
-        string PlayGame()
-        {
-            int p = ActivePiece();
-            return Run($"drag Piece{p} Shadow{p}", $"drag Piece{3 - p} Shadow{3 - p}");
-        }
-
         [Fact]
-        public void PlayBlocks_MissGoesBack_TwoRoundsComplete_CoinsScorePopupSaved()
+        public void PlayBlocks_MissGoesBack_TwoRoundsComplete_CoinsScorePopupSaved_FifthGameGoesOn()
         {
             Launch();
+            // Every sticker and gift unlocked: no reward module is ready, so the fifth game goes on at once.
+            foreach (var (file, list) in new (string, object)[] { ("sticker.dat", new[] { new SSticker { isUnlocked = true } }), ("gift.dat", new[] { new SGift { isUnlocked = true } }) })
+                using (Stream s = File.Create(Path.Combine(dataPath, file)))
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(s, list);
             Run("load Blocks", "wait 1");
             int p = ActivePiece();
             Assert.Null(Find("Piece" + (3 - p)));
@@ -52,33 +49,17 @@ namespace Tests
             Assert.Equal(Color.black, Shadow(1).color);
             Assert.Equal(Color.black, Shadow(2).color);
 
-            Relaunch();
-            Assert.Equal(5, ProfileManager.instance.profile.coins);
-            Assert.Equal(5, ProfileManager.instance.block.score);
-        }
-
-        /// <summary>
-        /// On a later launch (ads allowed) the third game shows an interstitial a second after the win
-        /// popup opens, and the fifth takes the reward path with no reward module ready: play goes on.
-        /// </summary>
-        [Fact]
-        public void FiveGames_InterstitialOnThird_RewardPathOnFifth_PlayGoesOn()
-        {
-            Launch();
-            Relaunch();
-            // Every sticker and gift unlocked: no reward module is ready, so the fifth game goes on at once.
-            foreach (var (file, list) in new (string, object)[] { ("sticker.dat", new[] { new SSticker { isUnlocked = true } }), ("gift.dat", new[] { new SGift { isUnlocked = true } }) })
-                using (Stream s = File.Create(Path.Combine(dataPath, file)))
-                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(s, list);
-            Run("load Blocks", "wait 1");
-            for (int game = 1; game <= 5; game++)
+            for (int game = 2; game <= 5; game++)
             {
-                PlayGame();
-                Run("wait 4.5");
+                p = ActivePiece();
+                Run($"drag Piece{p} Shadow{p}", $"drag Piece{3 - p} Shadow{3 - p}", "wait 4.5");
                 Assert.NotNull(Find("Next"));
             }
-            Assert.Equal(25, ProfileManager.instance.block.score);
             Assert.Equal("25", Find("CoinText").GetComponent<Text>().text);
+
+            Relaunch();
+            Assert.Equal(25, ProfileManager.instance.profile.coins);
+            Assert.Equal(25, ProfileManager.instance.block.score);
         }
     }
 }

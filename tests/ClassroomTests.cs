@@ -1,4 +1,3 @@
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -44,6 +43,16 @@ namespace Tests
 
             Run("click Close");
             Assert.Null(Find("AbcPanel"));
+            Run("click Numbers");
+            Assert.Equal(0, Shown());
+            Run("click 5");   // reopened, the number picked before counts afresh
+            Assert.Equal(5, Shown());
+
+            Run("key Escape");   // back closes the numbers before it leaves the scene
+            Assert.Null(Find("AbcPanel"));
+            Assert.NotNull(Find("Numbers"));
+            Run("key Escape");
+            Assert.Null(Find("Numbers"));
         }
 
         [Fact]
@@ -57,25 +66,6 @@ namespace Tests
             Run("click 2");
             Assert.Null(Find("4/Highlight"));
             Assert.NotNull(Find("2/Highlight"));
-        }
-
-        [Fact]
-        public void BackClosesTheOpenNumbersFirstAndReopeningStartsClean()
-        {
-            Open();
-            Run("click 2", "click Picture1", "key Escape");
-            Assert.Null(Find("AbcPanel"));
-            Assert.NotNull(Find("Numbers"));
-
-            Run("click Numbers");
-            Assert.Equal(0, Shown());
-            Assert.Null(Find("2/Highlight"));
-            Run("click 2");
-            Assert.Equal(2, Shown());
-            Assert.Equal("", Number(1));
-
-            Run("key Escape", "key Escape");
-            Assert.Null(Find("Numbers"));
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using Example;
@@ -41,24 +40,15 @@ namespace Tests
             Assert.Equal(Blue, Pixel(8, 8));    // the saved cat again
             Run("click Reset");
             Assert.Equal(White, Pixel(8, 8));
-            Run("click Previous", "wait 0.5");
-            Assert.Equal(Black, Pixel(5, 8));   // wrapped to the last page, the fish
+            for (int i = 0; i < 4; i++)
+                ConsoleHost.Click(Find("Previous"));   // taps faster than the fade add up
+            Run("wait 1");
+            Assert.Equal(Black, Pixel(5, 8));   // 0 - 4 pages of 3 wraps to the last page, the fish
+            Assert.False(Find("Loading").GetComponent<Animator>().GetBool("show"));
 
             Run("click Back");
             Assert.NotNull(Find("BookShelf"));
             Assert.Null(Find("ColoringCanvas"));
-        }
-
-        [Fact]
-        public void QuickPageTapsAddUpAndWrapPastTheFirstPage()
-        {
-            Launch();
-            Run("load ColoringBook", "click Animals");
-            for (int i = 0; i < 4; i++)
-                ConsoleHost.Click(Find("Previous"));   // faster than the fade
-            Run("wait 1");
-            Assert.Equal(Black, Pixel(5, 8));   // 0 - 4 pages of 3: the fish
-            Assert.False(Find("Loading").GetComponent<Animator>().GetBool("show"));
         }
 
         [Fact]
@@ -84,13 +74,13 @@ namespace Tests
         }
 
         [Fact]
-        public void ExportAsksForPermissionWritesThePictureAndPlaysTheReward()
+        public void ExportAsksForPermissionWritesThePictureAndARefusalShowsTheDialog()
         {
             UniAndroidPermission.UserAllows = false;   // takes back an earlier grant
             UniAndroidPermission.UserAllows = true;
-            bool hadCard = Directory.Exists("/sdcard");
             string gallery = "/sdcard/ABC_World";
-            string[] before = Directory.Exists(gallery) ? Directory.GetFiles(gallery) : new string[0];
+            string made = !Directory.Exists("/sdcard") ? "/sdcard" : Directory.Exists(gallery) ? null : gallery;
+            string[] before = made == null ? Directory.GetFiles(gallery) : new string[0];
             try
             {
                 Launch();
@@ -103,24 +93,8 @@ namespace Tests
                 Assert.True(picture.LoadImage(File.ReadAllBytes(file)));
                 Assert.Equal(1024, picture.width);
                 Assert.NotNull(Find("Snapshot").GetComponent<RawImage>().texture);
-            }
-            finally
-            {
-                if (!hadCard)
-                    Directory.Delete("/sdcard", true);
-                else if (Directory.Exists(gallery))
-                    foreach (string f in Directory.GetFiles(gallery).Except(before))
-                        File.Delete(f);
-            }
-        }
 
-        [Fact]
-        public void RefusedWritePermissionShowsTheDeniedDialog()
-        {
-            UniAndroidPermission.UserAllows = false;
-            try
-            {
-                Launch();
+                UniAndroidPermission.UserAllows = false;
                 Run("load ColoringBook", "click Animals", "click SaveToGallery");
                 string shown = Run("click Option1", "show");
                 Assert.Contains("was denied", shown);
@@ -129,6 +103,11 @@ namespace Tests
             finally
             {
                 UniAndroidPermission.UserAllows = true;
+                if (made == null)
+                    foreach (string f in Directory.GetFiles(gallery).Except(before))
+                        File.Delete(f);
+                else if (Directory.Exists(made))
+                    Directory.Delete(made, true);
             }
         }
     }

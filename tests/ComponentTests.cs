@@ -15,7 +15,7 @@ namespace Tests
             Launch();
             var answers = new List<ButtonClickType>();
             WinPopUp.Instance.OpenAndGetInput(answers.Add);
-            string said = Run("wait 0.5");
+            Run("wait 0.5");
             Assert.True(WinPopUp.Instance.radicalLeft.activeSelf);
             Assert.Contains("play " + WinPopUp.Instance.winText.text, output.ToString());
             Assert.Empty(answers);

@@ -81,7 +81,7 @@ namespace Tests
 
         protected static GameObject Find(string name) => ConsoleHost.Find(name);
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             EngineHost.Reset();
             try { Directory.Delete(dataPath, true); } catch (IOException) { }

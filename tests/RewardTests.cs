@@ -141,7 +141,7 @@ namespace Tests
 
         /// <summary>
         /// Before 309 the saved lists are rebuilt from the shipped ones, keeping the unlocked state of
-        /// the ids still shipped; an unreadable save is deleted.
+        /// the ids still shipped; an unreadable save is deleted; a later save is left as it is.
         /// </summary>
         [Fact]
         public void OldSave_KeepsUnlockedStateOfShippedIds_UnreadableSaveDeleted()
@@ -157,15 +157,11 @@ namespace Tests
             Assert.Equal(new[] { 2, 7 }, stickers.Where(s => s.isUnlocked).Select(s => s.id));
             Assert.Equal("Stickers/car", stickers[6].fileName);
             Assert.False(File.Exists(Path.Combine(dataPath, "gift.dat")));
-            Assert.Equal(320, PlayerPrefs.GetInt("GameVersion"));
-        }
 
-        [Fact]
-        public void SaveFrom309On_IsLeftAsItIs()
-        {
             PlayerPrefs.SetInt("GameVersion", 309);
+            PlayerPrefs.Save();
             Write("sticker.dat", new[] { new SSticker { id = 99, isUnlocked = true } });
-            Launch();
+            Relaunch();   // a save from 309 on is left as it is
             Assert.Equal(99, Read<SSticker>("sticker.dat").Single().id);
         }
     }

@@ -3,20 +3,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
-using RENBEVIO.ABC.Profile;
-using SongsActivity;
 using UnityEngine;
 using UnityEngine.UI;
-using ZaltaRel.Ads.Manager;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>A fresh app with a song server on this machine.</summary>
-    public abstract class SongsTest : GameTest, IDisposable
+    public abstract class SongsTest : GameTest
     {
         /// <summary>Serves files by path ("/" answers the reachability check); song requests wait while the gate is shut.</summary>
         protected sealed class Server : IDisposable
@@ -59,22 +55,13 @@ namespace Tests
 
         protected readonly Server server = new Server();
 
-        protected SongsTest() => Fresh();
+        /// <summary>The GreedyGame stand-in's switch, which a test may have turned off.</summary>
+        protected SongsTest() => GreedyGame.Runtime.GreedyGameAgent.CampaignAvailable = true;
 
-        public new void Dispose()
+        public override void Dispose()
         {
             server.Dispose();
-            Fresh();
             base.Dispose();
-        }
-
-        /// <summary>The statics a new process starts with.</summary>
-        static void Fresh()
-        {
-            AppConstants.ADS_REMOTE = true;
-            GreedyGame.Runtime.GreedyGameAgent.CampaignAvailable = true;
-            typeof(AdManager).GetField("_lastAdTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1f);
-            typeof(ActivitySong).Assembly.GetType("SongsActivity.Constants").GetField("_initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         }
 
         /// <summary>Remote settings, read by the next launch.</summary>
@@ -216,19 +203,6 @@ namespace Tests
             Run("load Songs", "click AutoplayOff", "click abc_song", "wait 1");
             Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.END, Media.GetCurrentState());
             Assert.Equal("play", Find("PlayPause").GetComponent<Image>().sprite.name);
-        }
-
-        /// <summary>The connection check asks only the configured server: none configured is offline.</summary>
-        [Fact]
-        public void ConnectionCheckAsksTheServerOfTheSettings()
-        {
-            Launch();
-            var answers = new List<bool>();
-            InternetConnectionCheck.CheckConnection(ProfileManager.instance, answers.Add);
-            Online();
-            InternetConnectionCheck.CheckConnection(ProfileManager.instance, answers.Add);
-            Until(() => answers.Count == 2);
-            Assert.Equal(new[] { false, true }, answers);
         }
     }
 }

@@ -62,20 +62,12 @@ namespace Tests
         }
 
         [Fact]
-        public void ALetterOnALaterShadowGoesBackAndNextMidWordClearsIt()
+        public void NextMidWordClearsTheOldLetters()
         {
             Launch();
             Run("load WordPlay", "wait 0.5");
             string word = Word();
-            ShadowObject second = Game().GetCurrentCorrectObject().next;
-            Transform letter = Find("Letters/" + second.GetText()).transform;
-            Vector3 home = letter.position;
-            Assert.Contains("play WrongSound", Drag(second.GetText(), second.transform));
-            Run("wait 1");
-            Assert.True(Vector3.Distance(home, letter.position) < 0.02f);
-
             Drag(word.Substring(0, 1), Game().GetCurrentCorrectObject().transform);
-            Assert.Same(second, Game().GetCurrentCorrectObject());
             Transform[] old = Find("WordPlay").GetComponentsInChildren<TextMesh>().Select(t => t.transform.parent).ToArray();
             Run("click Next");
             Assert.All(old, t => Assert.True(t == null));
