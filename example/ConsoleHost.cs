@@ -26,9 +26,9 @@ namespace Example
         }
 
         /// <summary>Opens the first scene, as the player does on launch.</summary>
-        public void Start(string scene = "Startup")
+        public void Start()
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Startup");
             EngineHost.Run(1f);
         }
 
@@ -49,7 +49,14 @@ namespace Example
                 case "up": WithObject(rest, Up); break;
                 case "drag": Drag(parts); break;
                 case "type": Type(parts[1], parts.Length > 2 ? string.Join(" ", parts.Skip(2)) : ""); break;
-                case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true)); break;
+                case "key":
+                    if (!Enum.TryParse(parts[1], true, out KeyCode key))
+                    {
+                        _out.WriteLine("unknown key: " + parts[1]);
+                        return;
+                    }
+                    EngineHost.PressKey(key);
+                    break;
                 case "wait": EngineHost.Run(float.Parse(parts[1], CultureInfo.InvariantCulture)); break;
                 case "show": _out.Write(Show(rest)); break;
                 default: _out.WriteLine("unknown command: " + parts[0]); return;
@@ -79,7 +86,11 @@ namespace Example
             if (go == null)
                 _out.WriteLine("no active object named " + name);
             else
-                action(go);
+            {
+                // As Unity's event system does, a handler's exception is logged and play goes on.
+                try { action(go); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
         }
 
         private static PointerEventData Pointer(GameObject go)

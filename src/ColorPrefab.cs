@@ -28,7 +28,7 @@ public class ColorPrefab : MonoBehaviour
         CurrentColor = PaletteColor.color;
         Vector3 tempTransform = transform.localScale;
 
-		if (activity != null) activity.SetColor(PaletteColor.color, PaletteColor.rectTransform);
+		activity.SetColor(PaletteColor.color, PaletteColor.rectTransform);
 
         transform.DOPunchScale(Vector2.one * 0.1f, 0.2f, 10);
     }

@@ -3,6 +3,4 @@
 /// </summary>
 public interface IActivity
 {
-    void Enter();
-    void Exit();
 }

@@ -1,8 +1,6 @@
 /// <summary>
-/// A promotion of another app; Show answers whether it could be shown.
+/// A promotion of another app.
 /// </summary>
 public interface ICrossPromotion
 {
-    bool Show();
-    void Hide();
 }

@@ -3,10 +3,4 @@
 /// </summary>
 public interface IGame
 {
-    void NewGame();
-    void Next();
-    void Correct();
-    void Incorrect();
-    void Complete();
-    void Save();
 }

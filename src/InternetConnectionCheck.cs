@@ -9,7 +9,7 @@ public static class InternetConnectionCheck  {
     /// </summary>
     static IEnumerator CheckInternetConnection(Action<bool> action)
     {
-        WWW www = new WWW(RemoteSettings.GetString("reachability_url"));
+        WWW www = new WWW("http://google.com");
         yield return www;
         if (!string.IsNullOrEmpty(www.error))
         {

@@ -18,10 +18,9 @@ public static class LocalStorage
     private const int FIRST_RATE_US_SESSION = 3;
 
     /// <summary>
-    /// Lives as long as the launch: made on the first call and kept across scene loads, so the
-    /// session is counted once per launch.
+    /// Set on the first call of the launch, so the session is counted once per launch.
     /// </summary>
-    private static GameObject _session;
+    private static bool _sessionStarted;
 
     /// <summary>
     /// Counts this launch once. From here on the first-time key is there, so the next launch is
@@ -29,10 +28,9 @@ public static class LocalStorage
     /// </summary>
     private static void StartSession()
     {
-        if (_session == null)
+        if (!_sessionStarted)
         {
-            _session = new GameObject("Session");
-            Object.DontDestroyOnLoad(_session);
+            _sessionStarted = true;
             PlayerPrefs.SetInt(SESSION_COUNT_KEY, PlayerPrefs.GetInt(SESSION_COUNT_KEY, 0) + 1);
             PlayerPrefs.SetInt(AppConstants.FIRST_TIME_KEY, 1);
             PlayerPrefs.Save();

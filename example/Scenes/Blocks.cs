@@ -16,10 +16,7 @@ namespace Example
             GameObject go = Go("GameBlocks");
             BlocksAssets assets = go.Add<BlocksAssets>();
             assets.folder = "Objects";
-            assets.allDataList = go.Add<AssetBundleAssetList>();
-            assets.allDataList.allDataProperties = new System.Collections.Generic.List<DataProperty>();
-            foreach (string name in new[] { "apple", "ball", "cat", "dog", "egg" })
-                assets.allDataList.allDataProperties.Add(new DataProperty { objectName = name, spriteName = name, audioName = name + "_sound" });
+            assets.allDataList = PictureObjects(go);
 
             GameBlocks game = go.Add<GameBlocks>();
             game.positions = new Transform[4];

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -31,19 +30,17 @@ namespace Example
         }
 
         /// <summary>An overlay canvas whose units are screen pixels.</summary>
-        public static Canvas Canvas(string name, Transform parent = null)
+        public static Canvas Canvas(string name)
         {
             var go = new GameObject(name, typeof(RectTransform));
-            if (parent != null)
-                go.transform.SetParent(parent, false);
             Canvas canvas = go.AddComponent<Canvas>();
             canvas.renderMode = RenderMode.ScreenSpaceOverlay;
             return canvas;
         }
 
-        public static Camera Camera(Transform parent = null)
+        public static Camera Camera()
         {
-            GameObject go = Go("Main Camera", parent, new Vector3(0, 0, -10));
+            GameObject go = Go("Main Camera", null, new Vector3(0, 0, -10));
             go.tag = "MainCamera";
             return go.AddComponent<Camera>();
         }
@@ -108,15 +105,5 @@ namespace Example
         public static AudioClip[] Clips(params string[] names) => Array.ConvertAll(names, n => Clip(n));
 
         public static AudioSource Source(GameObject go) => go.AddComponent<AudioSource>();
-
-        /// <summary>Sets an inspector field, private [SerializeField] ones too.</summary>
-        public static T Set<T>(this T target, string field, object value) where T : class
-        {
-            FieldInfo info = null;
-            for (Type t = target.GetType(); info == null && t != null; t = t.BaseType)
-                info = t.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            info.SetValue(target, value);
-            return target;
-        }
     }
 }

@@ -39,8 +39,7 @@ namespace Example
         /// <summary>A palette entry: its colour swatch, tapped to pick the colour.</summary>
         static GameObject PalettePrefab()
         {
-            GameObject prefab = EngineHost.CreatePrefab("ColorPalette");
-            prefab.AddComponent<RectTransform>();
+            GameObject prefab = Prefab("ColorPalette");
             ColorPrefab color = prefab.Add<ColorPrefab>();
             color.PaletteColor = prefab.Add<Image>();
             prefab.Add<Button>().onClick.AddListener(color.OnClicked);

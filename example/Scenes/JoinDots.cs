@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using static Example.Build;
-using static GameData;
 
 namespace Example
 {
@@ -23,7 +22,7 @@ namespace Example
             game.dotsAudioClip = new AudioClip[10];
             for (int i = 0; i < 10; i++)
                 game.dotsAudioClip[i] = Resources.Load<AudioClip>(NumbersFolder + "/" + (i + 1));
-            Parts parts = GameParts(go);
+            GameParts(go);
 
             Transform ui = Canvas("PuzzleCanvas").transform;
             JoinDotsNavigation nav = Go("Navigation").Add<JoinDotsNavigation>();
@@ -39,17 +38,13 @@ namespace Example
             nav.AltHandSprite = Sprite("hand_press");
             nav.PuzzlePrefab = PuzzlePrefab();
 
-            nav.assetList = go.Add<AssetBundleAssetList>();
-            nav.assetList.allDataProperties = new List<DataProperty>();
-            foreach (string name in new[] { "apple", "ball", "cat", "dog", "egg" })
-                nav.assetList.allDataProperties.Add(new DataProperty { objectName = name, spriteName = name, audioName = name + "_sound" });
+            nav.assetList = PictureObjects(go);
         }
 
         /// <summary>The puzzle: its picture, the parent of its dots and the inactive dot they copy.</summary>
         static GameObject PuzzlePrefab()
         {
-            GameObject prefab = EngineHost.CreatePrefab("Puzzle");
-            prefab.Add<RectTransform>();
+            GameObject prefab = Prefab("Puzzle");
             PuzzleObject puzzle = prefab.Add<PuzzleObject>();
             puzzle.picture = Image("Picture", prefab.transform);
             puzzle.dotsParent = Ui("Dots", prefab.transform).GetComponent<RectTransform>();

@@ -24,7 +24,7 @@ namespace Example
 
         public static void MainScene()
         {
-            Camera camera = Camera(null);
+            Camera camera = Camera();
             Transform canvas = Canvas("MainCanvas").transform;
             Go("EscapeListener").Add<EscapeListener>();
             Go("MainSceneLauncher").Add<MainSceneLauncher>();

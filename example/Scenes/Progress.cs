@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using static Example.Build;
 
 namespace Example

@@ -20,8 +20,7 @@ namespace Example
             foreach (string name in Names)
             {
                 MethodInfo builder = typeof(Scenes).GetMethod(name, BindingFlags.Public | BindingFlags.Static, System.Type.EmptyTypes);
-                if (builder != null)
-                    EngineHost.RegisterScene(name, () => builder.Invoke(null, null));
+                EngineHost.RegisterScene(name, () => builder.Invoke(null, null));
             }
         }
     }

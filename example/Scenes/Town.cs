@@ -47,19 +47,11 @@ namespace Example
             item.priceText = Label("Price", item.transform, "", new Vector2(0, -80));
             town.townObjectEntity = item;
 
-            // The win popup of a completed town (the glows are the first two children of its first child).
-            GameObject popup = Ui("WinPopup", ui);
-            GameObject rays = Ui("Rays", popup.transform);
-            Ui("Glow1", rays.transform).SetActive(false);
-            Ui("Glow2", rays.transform).SetActive(false);
-            Image("WinStar", popup.transform, "win_star");
-            popup.SetActive(false);
+            // The win popup of a completed town.
             GameObject confetti = Go("Confetti", ui);
-            Win win = canvas.gameObject.Add<Win>();
-            win.popup = popup;
-            win.winpopup = popup.AddComponent<Animator>().AddState("Open", 1f).AddState("Close", 1f).AddTransition("Close", null, "Close");
-            win.particleManagr = confetti.Add<ConfettiParticleController>();
-            win.particleManagr.brightEffect = new[] { Go("Bright", confetti.transform).Add<ParticleSystem>() };
+            ConfettiParticleController celebration = confetti.Add<ConfettiParticleController>();
+            celebration.brightEffect = new[] { Go("Bright", confetti.transform).Add<ParticleSystem>() };
+            WinPopup(canvas.gameObject, ui, celebration);
         }
     }
 }

@@ -17,8 +17,8 @@ namespace Example
             assets.folder = "Objects";
             assets.allDataList = PictureObjects(go);
             GameTrivia game = go.Add<GameTrivia>();
-            Parts parts = GameParts(go);
-            game.heading = Label("Heading", parts.canvas.transform, "", new Vector2(0, 400));
+            Transform ui = GameParts(go);
+            game.heading = Label("Heading", ui, "", new Vector2(0, 400));
             game.findAudioClip = Clip("Find");
             game.sps = new SpriteRenderer[3];
             for (int i = 0; i < 3; i++)

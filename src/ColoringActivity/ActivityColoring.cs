@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using RENBEVIO.ABC;
 using System.Collections;
 using RENBEVIO.ABC.Profile;
 using DG.Tweening;

@@ -5,8 +5,5 @@ namespace MemoryGame
     /// </summary>
     public interface IMemoryTile
     {
-        void Reveal();
-        void Reset();
-        void Destroy();
     }
 }

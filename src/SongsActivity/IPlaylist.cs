@@ -5,12 +5,5 @@ namespace SongsActivity
     /// </summary>
     public interface IPlaylist
     {
-        void PlaySong(ISong v);
-        void Stop();
-        void Next();
-        void DownloadFailed();
-        void CopyFailed();
-        void UnExpectedError();
-        void NoInternet();
     }
 }

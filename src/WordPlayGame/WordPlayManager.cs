@@ -118,12 +118,6 @@ namespace WordPlayGame
             }
         }
 
-        public override void Next()
-        {
-            CancelInvoke("Complete");
-            base.Next();
-        }
-
         void Clear()
         {
             for (int i = 0; i < _letters.Count; i++)

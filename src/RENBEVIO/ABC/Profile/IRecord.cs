@@ -5,7 +5,5 @@ namespace RENBEVIO.ABC.Profile
     /// </summary>
     public interface IRecord
     {
-        bool Save();
-        bool Load();
     }
 }

@@ -5,6 +5,5 @@ namespace ZaltaRel.Ads.Relations.Shared
     /// </summary>
     public interface IAdComplete
     {
-        void OnAdFinished();
     }
 }
