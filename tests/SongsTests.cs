@@ -200,7 +200,7 @@ namespace Tests
             Downloaded("abc_song", 1);
             Downloaded("colours_song", 10);
             Launch();
-            Run("load Songs", "click AutoplayOff", "click abc_song", "wait 1");
+            Run("click AutoplaySlider", "load Songs", "click abc_song", "wait 1");
             Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.END, Media.GetCurrentState());
             Assert.Equal("play", Find("PlayPause").GetComponent<Image>().sprite.name);
         }

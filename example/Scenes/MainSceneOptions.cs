@@ -15,12 +15,10 @@ namespace Example
         /// </summary>
         static partial void AddSettingsParts(Transform canvas, MainButton buttons, Transform optionTray, GameObject promo)
         {
-            SettingSlider(optionTray, "SoundSlider", new Vector2(0, 200), UserSettings.Instance.GetSoundsVal(),
-                () => UserSettings.Instance.SetSoundsVal(!UserSettings.Instance.GetSoundsVal()));
-            SettingSlider(optionTray, "MusicSlider", new Vector2(0, 100), UserSettings.Instance.GetBGMusicVal(),
-                () => UserSettings.Instance.SetBGMusicVal(!UserSettings.Instance.GetBGMusicVal()));
-            SettingSlider(optionTray, "AutoplaySlider", new Vector2(0, 0), UserSettings.Instance.GetAutoPlayVal(),
-                () => UserSettings.Instance.SetAutoPlayVal(!UserSettings.Instance.GetAutoPlayVal()));
+            OptionPanel options = optionTray.GetComponentInParent<OptionPanel>();
+            options.soundSlider = SettingSlider(optionTray, "SoundSlider", new Vector2(0, 200), options.ToggleSounds);
+            options.musicSlider = SettingSlider(optionTray, "MusicSlider", new Vector2(0, 100), options.ToggleBGMusic);
+            options.autoPlaySlider = SettingSlider(optionTray, "AutoplaySlider", new Vector2(0, 0), options.ToggleAutoPlay);
 
             Transform panel = buttons.transform.Find("Panel");
             buttons.rateUs = Animator(Clickable<RateUsAnimatorButton>(panel, "RateUsButton", new Vector2(0, 0)).gameObject, "Enter");
@@ -38,25 +36,26 @@ namespace Example
         }
 
         /// <summary>
-        /// A ButtonSlider: background and knob swap between their on and off sprites on each
-        /// click, starting on the sprites of the saved value.
+        /// A ButtonSlider laid out on: background and knob swap between their on and off sprites
+        /// on each click, and the click runs the tray's toggle of its setting.
         /// </summary>
-        static void SettingSlider(Transform tray, string name, Vector2 position, bool on, UnityAction toggle)
+        static ButtonSlider SettingSlider(Transform tray, string name, Vector2 position, UnityAction toggle)
         {
             Image background = Image(name, tray, null, position);
             ButtonSlider slider = background.gameObject.Add<ButtonSlider>();
-            slider.bg = Swapper(background, "SliderOn", "SliderOff", on);
-            slider.button = Swapper(Image("Knob", background.transform), "KnobOn", "KnobOff", on);
+            slider.bg = Swapper(background, "SliderOn", "SliderOff");
+            slider.button = Swapper(Image("Knob", background.transform), "KnobOn", "KnobOff");
             Button button = background.gameObject.Add<Button>();
             button.onClick.AddListener(slider.OnClickHandle);
             button.onClick.AddListener(toggle);
+            return slider;
         }
 
-        static SpriteSwapper Swapper(Image image, string onSprite, string offSprite, bool on)
+        static SpriteSwapper Swapper(Image image, string onSprite, string offSprite)
         {
             SpriteSwapper swapper = image.gameObject.Add<SpriteSwapper>();
-            swapper.enabledSprite = Sprite(on ? onSprite : offSprite);
-            swapper.disabledSprite = Sprite(on ? offSprite : onSprite);
+            swapper.enabledSprite = Sprite(onSprite);
+            swapper.disabledSprite = Sprite(offSprite);
             image.sprite = swapper.enabledSprite;
             return swapper;
         }

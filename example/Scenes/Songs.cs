@@ -48,8 +48,6 @@ namespace Example
             Button("NextSong", playlist.navigationButtons.transform, playlist.Next, new Vector2(800, 0));
 
             Button("Home", ui, activity.HomeScreen, new Vector2(-860, 440));
-            Button("AutoplayOn", ui, () => UserSettings.Instance.SetAutoPlayVal(true), new Vector2(760, 440));
-            Button("AutoplayOff", ui, () => UserSettings.Instance.SetAutoPlayVal(false), new Vector2(860, 440));
             playlist.panelParent = Ui("Panels", ui).transform;
             SceneAd(ui, AdType.Banner_Bottom);
         }
