@@ -2,8 +2,10 @@
 //
 // Billing answers unpaid: a buy or a restore buys nothing and tells the host so. The ONLY way to
 // own an item is a test's own call to SoomlaHandler.MarkBoughtForTest(itemId); the mark is kept
-// in PlayerPrefs, so it lasts across restarts and a test's fresh persistent-data folder starts
-// with nothing bought.
+// in this process's memory only, for the persistent-data folder it was made in, so it lasts across
+// a test's relaunches, a test's fresh folder starts with nothing bought, and no saved file,
+// setting or start can mark an item bought.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Soomla.Profile
@@ -36,7 +38,7 @@ public static class MyAssets
 
 public class SoomlaHandler
 {
-    const string BOUGHT_KEY_PREFIX = "soomla_bought_";
+    static readonly HashSet<string> bought = new HashSet<string>();
 
     static SoomlaHandler instance;
     public static SoomlaHandler Instance
@@ -49,8 +51,7 @@ public class SoomlaHandler
     /// </summary>
     public static void MarkBoughtForTest(string itemId)
     {
-        PlayerPrefs.SetInt(BOUGHT_KEY_PREFIX + itemId, 1);
-        PlayerPrefs.Save();
+        bought.Add(BoughtKey(itemId));
     }
 
     public VirtualGood GetItem(string itemId)
@@ -70,13 +71,15 @@ public class SoomlaHandler
     {
         foreach (var good in MyAssets.Goods)
         {
-            if (PlayerPrefs.GetInt(BOUGHT_KEY_PREFIX + good.itemId, 0) == 1)
+            if (bought.Contains(BoughtKey(good.itemId)))
             {
                 return good;
             }
         }
         return null;
     }
+
+    static string BoughtKey(string itemId) => Application.persistentDataPath + "|" + itemId;
 
     public bool IfAnyItemPurchased()
     {
