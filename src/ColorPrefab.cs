@@ -28,7 +28,9 @@ public class ColorPrefab : MonoBehaviour
         CurrentColor = PaletteColor.color;
         Vector3 tempTransform = transform.localScale;
 
-		activity.SetColor(PaletteColor.color, PaletteColor.rectTransform);
+		// Only the book screen's palette has an activity; the category screen reads CurrentColor.
+		if (activity != null)
+			activity.SetColor(PaletteColor.color, PaletteColor.rectTransform);
 
         transform.DOPunchScale(Vector2.one * 0.1f, 0.2f, 10);
     }

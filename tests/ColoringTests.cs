@@ -10,7 +10,7 @@ namespace Tests
     /// <summary>Issue 11: the colouring book, the category colouring screen and the export to the gallery.</summary>
     public class ColoringTests : GameTest
     {
-        const string White = "255,255,255", Black = "0,0,0", Blue = "0,0,255";
+        const string White = "255,255,255", Black = "0,0,0", Blue = "0,0,255", Red = "255,0,0";
 
         /// <summary>The buffer on show (the two swap at each new picture).</summary>
         static string Buffer() => Find("Buffer1") != null ? "Buffer1" : "Buffer2";
@@ -55,9 +55,16 @@ namespace Tests
         public void CategoryFillsSavesOnLeavingPagesWrapAndResetDeletesTheSave()
         {
             Launch();
-            Run("load Coloring", "click ColorPalette(Clone)");
-            Tap();
-            Assert.Equal(Blue, Pixel(512, 384));
+            Run("load Coloring");
+            foreach ((int entry, string color) in new[] { (1, Red), (3, Blue) })
+            {
+                GameObject palette = Find("ColorPalette(Clone)#" + entry);
+                ConsoleHost.Click(palette);   // an exception in the tap fails the test
+                EngineHost.Step();
+                Assert.NotEqual(Vector3.one, palette.transform.localScale);   // the punch
+                Tap();
+                Assert.Equal(color, Pixel(512, 384));
+            }
             Assert.Equal(White, Pixel(0, 0));
             Run("load MainScene");
             string saved = Assert.Single(Directory.GetFiles(Path.Combine(dataPath, "coloring", "Shapes"), "shape_*.png"));
