@@ -103,9 +103,19 @@ namespace Tests
         [Fact]
         public void GreedyGameUnitsTakeTexturesAndTheTopFloatingUnitShows()
         {
-            Remote("{\"greedy_game_enable\":true}");
             Launch();
             Relaunch();
+            Run("load Memory");
+            Assert.False(Find("MemoryTileAd").GetComponent<SpriteRenderer>().enabled);
+
+            Remote("{\"greedy_game_enable\":true}");
+            Relaunch();
+            Run("load Memory");
+            SpriteRenderer tileAd = Find("MemoryTileAd").GetComponent<SpriteRenderer>();
+            Assert.True(tileAd.enabled);
+            Assert.Equal("greedygame unit-3723", tileAd.sprite.name);
+
+            Run("load MainScene");
             Assert.Equal("greedygame float-2704", Texture("AdImage")?.name);
             Assert.Equal("greedygame unit-3748", Texture("NativeAd")?.name);
 

@@ -178,6 +178,9 @@ namespace Tests
             Run("wait 1");
             Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, Media.GetCurrentState());
             Assert.InRange(Media.GetSeekBarValue(), 0.05f, 0.15f);
+            Run("click NextSong");   // past the last downloaded song, the 2-second song shipped with the game
+            Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, Media.GetCurrentState());
+            Assert.InRange(Media.GetSeekBarValue(), 0.2f, 0.3f);
 
             Run("dblclick Player");
             Assert.True(Find("Player").GetComponent<Animator>().GetBool("ScaleUp"));

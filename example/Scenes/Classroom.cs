@@ -23,6 +23,7 @@ namespace Example
             go.Add<GameAssets>().folder = NumbersFolder;
             ActivityClassroom classroom = go.Add<ActivityClassroom>();
             Button("Numbers", ui, classroom.OpenNumbers);
+            FloatingAd(ui, AdServers.GreedyGameAds.AdConstants.Ads.CLASSROOM_TILE_C, new Vector2(400, 0));
 
             GameObject panel = Ui("AbcPanel", ui);
             Button("Close", panel.transform, classroom.CloseNumbers, new Vector2(860, 440));

@@ -69,6 +69,7 @@ namespace Example
             Ui("Glow1", rays.transform).SetActive(false);
             Ui("Glow2", rays.transform).SetActive(false);
             Image("WinStar", popup.transform, "win_star");
+            NativeAd(popup.transform, AdServers.GreedyGameAds.AdConstants.Ads.WIN_PANEL_N, new Vector2(0, -300));
             Win win = owner.Add<Win>();
             win.popup = popup;
             win.winpopup = popup.Add<Animator>().AddState("Open", 1f).AddState("Close", 1f).AddTransition("Close", null, "Close");
@@ -109,6 +110,7 @@ namespace Example
                 .AddTransition("Open Gift", null, "Open Gift").AddTransition("Hide Gift", null, "Hide Gift");
             gift.helper = Image("GiftHelper", gift.transform, "hand", new Vector2(0, -150)).gameObject;
             Button("Accept", gifts.transform, gift.AcceptGift, new Vector2(0, -350));
+            FloatingAd(gifts.transform, AdServers.GreedyGameAds.AdConstants.Ads.REWARD_GIFT_PANEL_C, new Vector2(0, -480));
             return new[] { stickers.gameObject, gifts.gameObject };
         }
     }

@@ -79,6 +79,7 @@ namespace Example
             string[] activities = Names.Skip(2).ToArray();
             for (int i = 0; i < activities.Length; i++)
                 Bubble(world, activities[i], new Vector2(-2500 + i * 400, (i % 2) * 300 - 150));
+            FloatingAd(world, AdServers.GreedyGameAds.AdConstants.Ads.GAME_BUTTON_C, new Vector2(-2500 + activities.Length * 400, 150));
 
             MovableObject boat = WorldItem<MovableObject>(world, "Boat", new Vector2(-2700, -420), "BoatHorn", "Sail");
             boat.transactionTime = 2f;

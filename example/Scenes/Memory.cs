@@ -1,3 +1,4 @@
+using AdServers.GreedyGameAds;
 using MemoryGame;
 using UnityEngine;
 using static Example.Build;
@@ -21,6 +22,11 @@ namespace Example
             game.tileScale = new[] { 1f, 0.9f, 0.8f, 0.7f, 0.65f, 0.6f, 0.55f, 0.5f, 0.45f };
             game.tileBackgrouds = new[] { Sprite("TileBack1"), Sprite("TileBack2"), Sprite("TileBack3") };
             GameParts(go);
+
+            // The native unit beside the tiles, hidden until its texture comes.
+            SpriteRenderer adSprite = Renderer("MemoryTileAd", null, null, new Vector3(7, -4, 0));
+            adSprite.enabled = false;
+            adSprite.gameObject.Add<NativeSprite>().ad = AdConstants.Ads.MEMORY_TILE_N;
         }
 
         /// <summary>The objects of the picture games (names of the pictures and sounds under Resources/Objects).</summary>

@@ -35,6 +35,7 @@ namespace Example
             activity.playlistViewParent = big.panel;
             for (int i = 0; i < SongList.GetLength(0); i++)
                 SongTile(big.panel, SongList[i, 0], SongList[i, 1], i);
+            Ui("hello_song", big.panel, new Vector2(800, 0)).Add<Song>();   // shipped: StreamingAssets/Songs/hello_song.mp4
             FloatingAd(big.panel, AdConstants.Ads.SONGS_TILE_C, new Vector2(0, -300));
 
             activity.player = Ui("PlayerView", root.transform);
