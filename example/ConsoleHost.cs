@@ -185,14 +185,14 @@ namespace Example
                 data.delta = (Vector2)at - data.position;
                 data.position = at;
                 EngineHost.Step();
-                if (go)
+                if (go && go.activeInHierarchy)   // the event system reaches only active objects
                 {
                     ExecuteEvents.Execute(go, data, ExecuteEvents.dragHandler);
                     go.SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver);
                 }
             }
             EngineHost.SetPointer(toScreen, false);
-            if (!go)
+            if (!go || !go.activeInHierarchy)
                 return;
             ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
             ExecuteEvents.Execute(go, data, ExecuteEvents.endDragHandler);

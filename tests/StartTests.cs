@@ -73,7 +73,7 @@ namespace Tests
         public void MainSceneObjectsPanelsAndHelperRespondToTheChild()
         {
             Launch();
-            Run("click TutorialClose", "wait 4");
+            Run("click TutorialClose", "wait 4", "load MainScene");   // toured: the boat stands where the scene put it
             Transform boat = Find("Boat").transform;
             Vector3 start = boat.localPosition;
             Assert.Contains("play BoatHorn", Lines(Run("click Boat", "wait 1")));

@@ -19,7 +19,7 @@ namespace Tests
         static string PropIn(int place) => Find("TownImage/" + place + "/Prop")?.GetComponent<Image>().sprite.name;
 
         [Fact]
-        public void BuyPropsWithCoins_KeptOnNextVisit_LastOnesShowWin()
+        public void BuyPropsWithCoins_KeptOnNextVisit_LastOneShowsWin()
         {
             Launch();
             ProfileManager.instance.profile.coins = 20;
@@ -49,8 +49,10 @@ namespace Tests
             Run("drag TownObject(Clone) 3");
             Assert.Null(Find("WinPopup"));
             Run("drag TownObject(Clone) 2");
+            Assert.Null(Find("WinPopup"));
+            Run("drag TownObject(Clone) 1");
             Assert.NotNull(Find("WinPopup"));
-            Assert.Equal("50", Coins());
+            Assert.Equal("10", Coins());
             Run("click Home", "wait 1");
             Assert.NotNull(Find("TownBubble"));
         }

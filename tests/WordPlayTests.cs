@@ -33,7 +33,8 @@ namespace Tests
             // A letter that isn't the next one, dropped on the next shadow, goes back.
             Transform wrong = Find("Letters").transform.Cast<Transform>().First(l => l.name != first.GetText());
             Vector3 home = wrong.position;
-            Assert.Contains("play WrongSound", Drag(wrong.name, first.transform));
+            string[] wrongSounds = { "play WrongSound", "play Try again", "play Oops" };
+            Assert.Single(Lines(Drag(wrong.name, first.transform)), l => wrongSounds.Contains(l));
             Run("wait 1");
             Assert.True(Vector3.Distance(home, wrong.position) < 0.02f);
             Assert.Same(first, game.GetCurrentCorrectObject());

@@ -85,6 +85,7 @@ namespace Example
             boat.transactionTime = 2f;
             boat.isRotationAllowed = true;
             boat.localPathArray = new[] { new Vector3(-2700, -420), new Vector3(-2300, -380), new Vector3(-1900, -420) };
+            boat.transform.localPosition = boat.localPathArray[0];   // stands where its path starts, in the path's (local) space
             WorldItem<StaticObject>(world, "Windmill", new Vector2(-1500, 350), "Windmill", "Spin");
 
             for (int i = 0; i < 3; i++)

@@ -32,8 +32,9 @@ namespace Example
             town.homeButton = home.gameObject.AddComponent<Animator>().AddState("Idle", 0f).AddState("Pressed", 0.3f, null, "Idle")
                 .AddTransition("Pressed", null, "Pressed");
 
-            // The shop: a scrolling list whose first children are the item template and the two end
-            // spaces of the carousel (SetUI moves the first two behind the copies).
+            // The shop: a scrolling list whose first four children are the item template and the end
+            // spaces of the carousel (SetUI moves the first two behind the copies; CheckIfComplete
+            // counts these four and the entry being bought).
             town.scroller = Ui("Scroll", ui, new Vector2(700, 0)).Add<ScrollBarParent>();
             GameObject list = Ui("List", town.scroller.transform);
             town.scroller.content = list.GetComponent<RectTransform>();
@@ -41,6 +42,7 @@ namespace Example
             TownObjectUI item = Ui("TownObject", list.transform).Add<TownObjectUI>();
             Ui("SpaceBottom", list.transform);
             Ui("SpaceTop", list.transform);
+            Ui("SpaceTop2", list.transform);
             item.image = Image("Prop", item.transform);
             item.image.gameObject.AddComponent<Animator>().AddState("Wobble", 1f, null, "Wobble").enabled = false;
             item.image.gameObject.Add<Shadow>();

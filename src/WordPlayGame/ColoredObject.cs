@@ -74,7 +74,7 @@ namespace WordPlayGame {
         {
             base.TargetReached();
             // Reaching the target counts only when the letter matches the current shadow's text;
-            // otherwise it counts as wrong and goes back.
+            // otherwise it goes back, with the wrong-answer sound of every miss.
             if (_wordPlayManager.GetCurrentCorrectObject().GetText() == _currentText)
             {            
                
@@ -89,7 +89,6 @@ namespace WordPlayGame {
             }
             else
             {
-                _wordPlayManager.Incorrect();
                 Drop();
             }
         }
