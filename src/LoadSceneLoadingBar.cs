@@ -60,8 +60,6 @@ public class LoadSceneLoadingBar : MonoBehaviour
                 BinaryUtils.SaveList(pathPersistent, store.ToArray());
 
             }
-            else
-                File.Delete(pathPersistent);
         }
         catch (System.Exception e)
         {
@@ -100,8 +98,6 @@ public class LoadSceneLoadingBar : MonoBehaviour
                 BinaryUtils.SaveList(giftPathPersistent, store.ToArray());
 
             }
-            else
-                File.Delete(giftPathPersistent);
         }
         catch (System.Exception e)
         {

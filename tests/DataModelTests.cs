@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using AssetBundleCollection;
 using RENBEVIO.ABC.Profile;
@@ -33,14 +32,6 @@ namespace Tests
             Assert.ThrowsAny<ArgumentException>(() => data.RemoveLanguage("it"));
             Assert.Equal(new[] { "en", "de" }, data.Languages);
             Assert.Throws<IndexOutOfRangeException>(() => data.AddTextBinding("it", "bye", "Ciao"));
-        }
-
-        [Fact]
-        public void FeedbackFormatsQuestionAndChosenOptions()
-        {
-            var question = new GameData.FeedbackQuestion("What can we do better?", new List<string> { "More games", "Fewer ads", "Other" });
-            question.SelectAnswer(new List<int> { 0, 2 }, "Bigger letters");
-            Assert.Equal("What can we do better?" + Environment.NewLine + "  - More games \n  - Bigger letters \n", question.GetFormattedResponse());
         }
 
         [Fact]

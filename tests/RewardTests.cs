@@ -141,10 +141,10 @@ namespace Tests
 
         /// <summary>
         /// Before 309 the saved lists are rebuilt from the shipped ones, keeping the unlocked state of
-        /// the ids still shipped; an unreadable save is deleted; a later save is left as it is.
+        /// the ids still shipped; an unreadable save does not stop it; a later save is left as it is.
         /// </summary>
         [Fact]
-        public void OldSave_KeepsUnlockedStateOfShippedIds_UnreadableSaveDeleted()
+        public void OldSave_KeepsUnlockedStateOfShippedIds_LaterSaveLeftAsItIs()
         {
             PlayerPrefs.SetInt("GameVersion", 308);
             Write("sticker.dat", new[] { new SSticker { id = 7, isUnlocked = true }, new SSticker { id = 99, isUnlocked = true },
@@ -156,7 +156,6 @@ namespace Tests
             Assert.Equal(Enumerable.Range(1, 8), stickers.Select(s => s.id));
             Assert.Equal(new[] { 2, 7 }, stickers.Where(s => s.isUnlocked).Select(s => s.id));
             Assert.Equal("Stickers/car", stickers[6].fileName);
-            Assert.False(File.Exists(Path.Combine(dataPath, "gift.dat")));
 
             PlayerPrefs.SetInt("GameVersion", 309);
             PlayerPrefs.Save();

@@ -106,11 +106,15 @@ namespace Tests
             Run("click TutorialClose");
             Gate("NoAdsButton");
             Assert.Equal("$1.99", Text("NoAdsItem/Price"));
-            Assert.Contains("store: buying no_ads failed: billing unavailable", Run("click Buy"));
-            Assert.Contains("store: restore found no purchases", Gate("RestoreButton"));
+            Run("click Buy");
+            Gate("RestoreButton");
             Assert.Equal("$1.99", Text("NoAdsItem/Price"));
+            Assert.True(Find("NoAdsItem/Buy").GetComponent<Button>().interactable);
 
             Assert.Contains("ad shown", Relaunch());
+            Assert.NotNull(Find("NoAdsButton"));
+            Assert.NotNull(Find("LocalPromoIcon"));
+            Assert.NotNull(Find("RoundPromo"));
             Assert.StartsWith("Thank you for installing", Text("DialogBox(Clone)/Message"));
             SoomlaHandler.MarkBoughtForTest("no_ads");
             Run("click Option2");

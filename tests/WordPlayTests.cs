@@ -57,23 +57,17 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "wordplay.dat")));
             Assert.NotNull(Find("WinPopup"));
 
+            // The next word is laid out: its letters under Letters, the old ones placed on shadows gone.
             Run("wait 4");
-            Assert.NotEqual(word, Word());
+            Assert.NotEmpty(Word());
             Assert.Equal(Word().Length, Find("Letters").transform.childCount);
-        }
 
-        [Fact]
-        public void NextMidWordClearsTheOldLetters()
-        {
-            Launch();
-            Run("load WordPlay", "wait 0.5");
-            string word = Word();
-            Drag(word.Substring(0, 1), Game().GetCurrentCorrectObject().transform);
+            // Next mid-word: the old word's letters go, and the new word starts at its first shadow.
+            Drag(Word().Substring(0, 1), game.GetCurrentCorrectObject().transform);
             Transform[] old = Find("WordPlay").GetComponentsInChildren<TextMesh>().Select(t => t.transform.parent).ToArray();
             Run("click Next");
             Assert.All(old, t => Assert.True(t == null));
-            Assert.NotEqual(word, Word());
-            Assert.Equal(Word()[0].ToString(), Game().GetCurrentCorrectObject().GetText());
+            Assert.Equal(Word()[0].ToString(), game.GetCurrentCorrectObject().GetText());
         }
     }
 }

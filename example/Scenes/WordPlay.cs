@@ -8,8 +8,8 @@ namespace Example
     public static partial class Scenes
     {
         /// <summary>
-        /// Word play: the picture of an object (the Blocks objects' art), its name as a row of letter
-        /// shadows (Shadows) and the shuffled coloured letters below them (Letters).
+        /// Word play: the name of an object (the Blocks objects) as a row of letter shadows (Shadows)
+        /// and the shuffled coloured letters below them (Letters).
         /// </summary>
         public static void WordPlay()
         {
@@ -26,7 +26,6 @@ namespace Example
             game.assetList.allDataProperties = new List<DataProperty>();
             foreach (string name in new[] { "apple", "ball", "cat", "dog", "egg" })
                 game.assetList.allDataProperties.Add(new DataProperty { objectName = name.ToUpper(), spriteName = name, audioName = name + "_sound" });
-            game.picture = Renderer("Picture", go.transform, null, new Vector3(0, 3, 0));
             game.shadowParent = Go("Shadows", go.transform).transform;
             game.lettersParent = Go("Letters", go.transform, new Vector3(0, -3, 0)).transform;
             game.letterColors = new[] { Color.red, Color.green, Color.blue, new Color(1f, 0.8f, 0f), new Color(0.6f, 0f, 0.8f) };

@@ -14,7 +14,6 @@ namespace WordPlayGame
         private const float COMPLETE_DELAY = 1.2f;
 
         public AssetBundleAssetList assetList;
-        public SpriteRenderer picture;
         public ShadowObject shadowPrefab;
         public ColoredObject letterPrefab;
         public Transform shadowParent;
@@ -30,7 +29,6 @@ namespace WordPlayGame
         private List<ColoredObject> _letters = new List<ColoredObject>();
         private ShadowObject _current;
         private AudioClip _wordClip;
-        private int _wordIndex = -1;
 
         protected override void Awake()
         {
@@ -52,16 +50,7 @@ namespace WordPlayGame
             base.NewGame();
             Clear();
 
-            // Another word than the last one, when the list has more than one.
-            int index;
-            do
-            {
-                index = Random.Range(0, assetList.allDataProperties.Count);
-            }
-            while (index == _wordIndex && assetList.allDataProperties.Count > 1);
-            _wordIndex = index;
-            DataProperty word = assetList.allDataProperties[index];
-            picture.sprite = asset.GetAsset<Sprite>(word.spriteName);
+            DataProperty word = assetList.allDataProperties[Random.Range(0, assetList.allDataProperties.Count)];
             _wordClip = asset.GetAsset<AudioClip>(word.audioName);
 
             string wordName = word.objectName;
