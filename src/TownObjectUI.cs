@@ -107,7 +107,7 @@ public class TownObjectUI : MonoBehaviour, IPointerDownHandler
         image.transform.localPosition = Vector3.Lerp(image.transform.localPosition, listLocalPos, t);
         image.transform.localScale = Vector3.Lerp(image.transform.localScale, Vector3.one, t);
 
-        if (Vector3.Distance(image.transform.localPosition, Vector3.zero) < 0.1f)
+        if (Vector3.Distance(image.transform.localPosition, listLocalPos) < 0.1f)
         {
             image.transform.localPosition = listLocalPos;
             image.transform.localScale = Vector3.one;
@@ -147,6 +147,7 @@ public class TownObjectUI : MonoBehaviour, IPointerDownHandler
         else
         {
             image.material = TownUI.instance.matGray;
+            shadow.enabled = false;
         }
     }
 
@@ -196,7 +197,7 @@ public class TownObjectUI : MonoBehaviour, IPointerDownHandler
         val = val > TownUI.instance.scrollMax ? TownUI.instance.scrollMax : val < TownUI.instance.scrollMin ? TownUI.instance.scrollMin : val;
         transform.localScale = Vector3.one * ((TownUI.instance.scrollMax + TownUI.instance.scrollMin) - val);
     }
-    private void Destroy()
+    private void OnDestroy()
     {
         TownUI.instance.coinUpdate -= ChangeAvailability;
     }
