@@ -170,8 +170,8 @@ public class ColoringActivityManager : MonoBehaviour
 
         // Maps the rect-local point to a texture pixel. For example, with rect x -512, width 1024
         // and a 1024-wide texture, a local x of 0 gives pixel 512.
-        int SelectedPixelX = Mathf.Clamp(0, (int)(((localPoint.x - rectAttrib.x) * tempTexture.width) / rectAttrib.width), tempTexture.width);
-        int SelectedPixelY = Mathf.Clamp(0, (int)(((localPoint.y - rectAttrib.y) * tempTexture.height) / rectAttrib.height), tempTexture.height);
+        int SelectedPixelX = Mathf.Clamp((int)(((localPoint.x - rectAttrib.x) * tempTexture.width) / rectAttrib.width), 0, tempTexture.width - 1);
+        int SelectedPixelY = Mathf.Clamp((int)(((localPoint.y - rectAttrib.y) * tempTexture.height) / rectAttrib.height), 0, tempTexture.height - 1);
         localPoint = new Vector2(SelectedPixelX, SelectedPixelY);
 
         // The fill works on the cached Colors and OutLine arrays, passed by ref.

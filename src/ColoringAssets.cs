@@ -117,6 +117,7 @@ public class ColoringAssets : MonoBehaviour {
         // Reloads the blank picture, then deletes the saved PNG so the next load also shows it
         // blank.
         string path = ORIGINAL_PATH_CONSTANT + "/" + sketch.category + "/" + sketch.name;
+        Destroy(sketch.texture);
         FetchTextureResource(ref sketch, path);
         path = Application.persistentDataPath + PATH_CONSTANT + "/" + sketch.category + "/" + sketch.name + ".png";
         if (File.Exists(path)) {

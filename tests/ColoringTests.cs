@@ -33,7 +33,9 @@ namespace Tests
             Assert.Equal(Black, Pixel(3, 8));   // its outline
             Assert.Equal(White, Pixel(0, 0));   // the area outside
 
+            Texture cat = Find(Buffer()).GetComponent<RawImage>().texture;
             Run("click Next", "wait 0.5");
+            Assert.True(cat == null);   // the turned page's copy is freed
             Assert.True(File.Exists(Path.Combine(dataPath, "coloring", "Animals", "cat")));
             Assert.Equal(White, Pixel(8, 8));   // the dog, blank
             Run("click Previous", "wait 0.5");

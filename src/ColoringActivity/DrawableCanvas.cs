@@ -84,8 +84,8 @@ namespace ColoringActivity {
             RectTransformUtility.ScreenPointToLocalPointInRectangle(buffer2.rectTransform, Input.mousePosition, _camera, out localPoint);
 
             //calculate pixel point
-            int x = Mathf.Clamp((int)((localPoint.x - imgRect.x) * t.width / imgRect.width), 0, t.width);
-            int y = Mathf.Clamp((int)((localPoint.y - imgRect.y) * t.height / imgRect.height), 0, t.height);
+            int x = Mathf.Clamp((int)((localPoint.x - imgRect.x) * t.width / imgRect.width), 0, t.width - 1);
+            int y = Mathf.Clamp((int)((localPoint.y - imgRect.y) * t.height / imgRect.height), 0, t.height - 1);
 
             // From here localPoint holds pixel coordinates, not rect-local ones.
             localPoint = new Vector2(x, y);
@@ -121,6 +121,7 @@ namespace ColoringActivity {
         /// mask is then taken from the copy.
         /// </summary>
         public void Reset(Texture2D texture) {
+            Destroy(_activeTexture);
             _activeTexture = new Texture2D(texture.width, texture.height);
             //can't work directly on the image THE import. So we need to creat a copy like the one below
             _activeTexture.SetPixels(texture.GetPixels());
