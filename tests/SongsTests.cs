@@ -157,6 +157,13 @@ namespace Tests
             Assert.Contains("play CloseClick", Run("click OK"));
             Assert.False(Active("Error Panel"));
 
+            server.files["/abc_song.mp4"] = Mp4(2);
+            Directory.CreateDirectory(Path.GetDirectoryName(SongFile("abc_song")));
+            File.CreateSymbolicLink(SongFile("abc_song"), "/dev/full");   // the disk fills up while writing
+            Run("click abc_song");
+            Until(() => Active("abc_song/Download"));
+            Assert.False(File.Exists(SongFile("abc_song")));
+
             Remote("{}");
             Relaunch();
             Run("load Songs", "click abc_song");

@@ -71,8 +71,8 @@ namespace ABCSongsActivity
                 {
                     case CurrentAction.Play:
                     {
-                        // Checks the file again at click time because action can be Play while a
-                        // download is still in progress.
+                        // Checks the file again at click time, as it may have gone since the
+                        // action was set.
                         if (CheckIfExist(GetVideoFilePath()) && 
                             _playlist != null)
                         {
@@ -158,6 +158,8 @@ namespace ABCSongsActivity
             {
                 errorString = e.Message;
                 LogToGUI.Log(e.Message);
+                // A partly written file would mark the song playable at the next start.
+                if (File.Exists(name)) File.Delete(name);
             }
             return errorString;
         }
@@ -176,9 +178,10 @@ namespace ABCSongsActivity
 
                 //Start Downloading
                 isDownloading = true;
-                // Switches to Play right away to hide the download badges during the transfer. The
-                // file check in OnClickHandle keeps it from playing too early.
-                SetAction(CurrentAction.Play);
+                // Hides the download badges right away during the transfer; the action stays
+                // Download, so the playlist counts the song only once its file is written.
+                download_btn.SetActive(false);
+                freeStickerObj.SetActive(false);
 
                 WWW req = new WWW(Constants.SONGS_CDN_PREFIX + videoUrl);
 
@@ -209,12 +212,14 @@ namespace ABCSongsActivity
                     LogToGUI.Log("downlaod error " + req.error);
                     slider.fillAmount = 1;
                     slider.gameObject.SetActive(false);
+                    req.Dispose();
                     yield break;
                 }
 
                 yield return new WaitForSeconds(0.1f);
                 //Set error string if exception occurs in WriteFile Method
                 error = WriteFile(GetVideoFilePath(), req.bytes);
+                req.Dispose();
 
                 if (string.IsNullOrEmpty(error))
                 {
@@ -227,7 +232,7 @@ namespace ABCSongsActivity
                 {
                     SetAction(CurrentAction.Download);
                     isDownloading = false;
-                    slider.gameObject.SetActive(true);
+                    slider.gameObject.SetActive(false);
 
                     // Matched against the exception message text, so a different message wording
                     // falls through to the generic error.
@@ -283,7 +288,7 @@ namespace ABCSongsActivity
             }
         }
         /// <summary>
-        /// Ready means the mp4 is on disk. A partly written file would still count.
+        /// Ready means the mp4 is on disk; a failed write deletes its partial file.
         /// </summary>
         public bool IsReady()
         {

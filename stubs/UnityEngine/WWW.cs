@@ -7,10 +7,10 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
-        readonly Task<byte[]> request;
+        Task<byte[]> request;
         byte[] data;
         string failure;
 
@@ -40,5 +40,8 @@ namespace UnityEngine
         public string error { get { Collect(); return failure; } }
         public byte[] bytes { get { Collect(); return data ?? new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
+
+        /// <summary>Lets go of the request and its bytes.</summary>
+        public void Dispose() { request = null; data = null; }
     }
 }
