@@ -160,7 +160,8 @@ public class ProgressReportUI : MonoBehaviour
         if(currentColor >= colors.Length)
             currentColor = 0;
         // --- Set the scores
-        score.valueFloat = game.score / maxScore;
+        // A zero top score gives 0.
+        score.valueFloat = maxScore <= 0 ? 0 : game.score / maxScore;
         score.labelText.text = game.name;
         score.valueText.text = game.score.ToString();
         score.icon.sprite = scoreIcon;

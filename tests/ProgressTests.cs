@@ -63,6 +63,7 @@ namespace Tests
             Assert.Equal("70.0h 1", Bar("Times", "This Week"));
             Assert.Equal("35.0h 0.5", Bar("Times", "Previous Week"));
             Assert.Equal("0.0s 0", Bar("Times", "Join Dots"));   // last week's time is not this week's
+            Assert.DoesNotContain(EngineHost.AllGameObjects, g => float.IsNaN(g.GetComponent<ProgressTimeEntity>()?.valueFloat ?? 0));   // all scores 0
         }
 
         [Fact]
