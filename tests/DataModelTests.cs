@@ -54,19 +54,36 @@ namespace Tests
         public void ProgressRecordStartsFromGameListThenFromItsSave()
         {
             string path = Path.Combine(Application.persistentDataPath, "gam.dat");
-            var first = new RecordJSON<GameProgress, GameJSON, GameBinary>(path, "");
+            string list = Application.streamingAssetsPath + "/ABC_Profile/gameList.json";
+            var first = new RecordJSON<GameProgress, GameJSON, GameBinary>(path, list);
             Assert.True(first.Load());
             Assert.Equal(8, first.container.games.Count);
             Assert.Equal("Memory", first.container.games[3].name);
             first.container.games[3].score = 40;
+            first.container.games[3].roundsCompleted = 4;
+            first.container.games[3].wrongAttempts = 2;
+            first.container.games[3].weekTime = 90;
+            first.container.score = 40;
             Assert.True(first.Save());
             Assert.True(File.Exists(path));
 
-            var next = new RecordJSON<GameProgress, GameJSON, GameBinary>(path, "");
+            var next = new RecordJSON<GameProgress, GameJSON, GameBinary>(path, list);
             Assert.True(next.Load());
             Assert.Equal(8, next.container.games.Count);
             Assert.Equal("Memory", next.container.games[3].name);
             Assert.Equal(40, next.container.games[3].score);
+            Assert.Equal((4, 2, 90, 40), (next.container.games[3].roundsCompleted, next.container.games[3].wrongAttempts, next.container.games[3].weekTime, next.container.score));
+            next.container.games.Add(new GameProgressEntity(new GameEntityJSON { id = 8, name = "Town", color = "Red" }));
+            Assert.True(next.Save());   // a game added to the list is saved with the rest
+            Assert.True(next.Load());
+            Assert.Equal("Town", next.container.games[8].name);
+
+            // A record reads its own list.
+            string own = Path.Combine(Application.persistentDataPath, "own.json");
+            File.WriteAllText(own, "{\"gameList\": [{\"id\": 5, \"name\": \"Blocks\", \"color\": \"Red\"}]}");
+            var other = new RecordJSON<GameProgress, GameJSON, GameBinary>(path + ".new", own);
+            Assert.True(other.Load());
+            Assert.Equal("Blocks", Assert.Single(other.container.games).name);
         }
 
         [Fact]

@@ -66,7 +66,7 @@ namespace RENBEVIO.ABC.Profile
         public long lastGameDay;
         public void LoadBin(GameProgress g)
         {
-            if(games == null)
+            if(games == null || games.Length != g.games.Count)
             {
                 games = new GameEntityBinary[g.games.Count];
             }
@@ -75,6 +75,7 @@ namespace RENBEVIO.ABC.Profile
                 games[i] = games[i] ?? new GameEntityBinary { id = g.games[i].id, name = g.games[i].name, color = g.games[i].color };
                 games[i].Update(g.games[i]);
             }
+            score = g.score;
         }
     }
 
@@ -205,6 +206,9 @@ namespace RENBEVIO.ABC.Profile
             time = g.time;
             color = g.color;
             score = g.score;
+            roundsCompleted = g.roundsCompleted;
+            wrongAttempts = g.wrongAttempts;
+            weekTime = g.weekTime;
             icon = Resources.Load<Sprite>(g.icon);
         }
 

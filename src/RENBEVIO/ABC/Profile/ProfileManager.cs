@@ -123,7 +123,7 @@ namespace RENBEVIO.ABC.Profile
         JSN LoadJSON()
         {
             string jsonString;
-            WWW reader = new WWW(Application.streamingAssetsPath + ConstantValues.gameListPath);
+            WWW reader = new WWW(jsonPath);
             while (!reader.isDone) { }
             jsonString = reader.text;
             return JsonUtility.FromJson<JSN>(jsonString);
