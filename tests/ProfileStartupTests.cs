@@ -21,6 +21,7 @@ namespace Tests
             Assert.Equal("Join Dots", profile.dot.name);
             Assert.Equal("Red", profile.block.color);
             Assert.Equal(0, profile.block.score);
+            Assert.True(profile.block.isUnlocked);
 
             TimeUtils.instance.StartTimer();
             EngineHost.Run(3.5f);
@@ -33,6 +34,7 @@ namespace Tests
             Assert.Equal("Blocks", ProfileManager.instance.block.name);
             Assert.InRange(ProfileManager.instance.block.time[0], 3, 4);
             Assert.Equal(0, ProfileManager.instance.memory.score);
+            Assert.True(ProfileManager.instance.block.isUnlocked);
         }
     }
 }

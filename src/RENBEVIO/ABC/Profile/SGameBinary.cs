@@ -25,6 +25,7 @@ namespace RENBEVIO.ABC.Profile
             iconPath = g.iconPath;
             time = g.time;
             score = g.score;
+            isUnlocked = g.isUnlocked;
             //Dont put icons in binary classes
         }
 
@@ -63,6 +64,7 @@ namespace RENBEVIO.ABC.Profile
             t.iconPath = g.iconPath;
             t.time = new int[ProfileConstants.daysToTrack];
             t.color = g.color;
+            t.isUnlocked = g.isUnlocked;
             return true;
         }
 
