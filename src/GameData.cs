@@ -23,7 +23,7 @@ public class GameData
         public GameConfigData()
         {
             LocalizationUrl = "LocalizationUrl";
-            VideoDataUrl = "LocalizationUrl";
+            VideoDataUrl = "VideoDataUrl";
             StoryDataurl = "StoryDataurl";
             ColouringBookUrl = "ColouringBookUrl";
             JoinDotsUrl = "JoinDotsUrl";

@@ -50,7 +50,10 @@ namespace RENBEVIO.ABC.Profile
         public override void ScoreUpdate(int correct, int incorrect)
         {
             score += correct * 5 - incorrect / 10;
-            Save();
+            if (!Save())
+            {
+                LogToGUI.Log("Failed to save file");
+            }
         }
     }
 }
