@@ -126,6 +126,7 @@ namespace RENBEVIO.ABC.Profile
             WWW reader = new WWW(jsonPath);
             while (!reader.isDone) { }
             jsonString = reader.text;
+            reader.Dispose();
             return JsonUtility.FromJson<JSN>(jsonString);
         }
     }
