@@ -119,8 +119,9 @@ public class GameReward : MonoBehaviour, IReward
                 LogToGUI.Log("Hiding ad");
                 _ads.Hide();
                 // The callback is stored only when a reward actually showed, so HideReward does
-                // nothing for a reward that never appeared.
-                _callback = callback;
+                // nothing for a reward that never appeared; a null one is stored as an empty
+                // action, so HideReward still shows the ads again and ends the celebration.
+                _callback = callback ?? (() => { });
             }
             return hasReward;
         }

@@ -75,6 +75,13 @@ namespace Tests
             Run("wait 5");
             Assert.Null(Find("StickerReward"));
             Assert.NotNull(Find("Next"));
+
+            // A reward asked for with no callback still ends its celebration when hidden.
+            GameReward game = GiftModule().gameReward;
+            Assert.True(game.Load() && game.Reward(null));
+            Run("wait 1", "drag Sticker(Clone) 400 700", "wait 5");
+            Assert.Null(Find("StickerReward"));
+            Assert.Null(Find("Bright1"));
         }
 
         [Fact]
