@@ -149,7 +149,7 @@ namespace NSReward
         public void Complete()
         {
             LogToGUI.Log("Logging to UI");
-            _reward.Reward(null);
+            Next();
         }
 
         public void Next()
