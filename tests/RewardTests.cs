@@ -76,10 +76,14 @@ namespace Tests
             Assert.Null(Find("StickerReward"));
             Assert.NotNull(Find("Next"));
 
-            // A reward asked for with no callback still ends its celebration when hidden.
+            // A reward asked for with no callback still ends its celebration when hidden; accepting
+            // its offer before a sticker of it is chosen takes nothing.
             GameReward game = GiftModule().gameReward;
             Assert.True(game.Load() && game.Reward(null));
-            Run("wait 1", "drag Sticker(Clone) 400 700", "wait 5");
+            Run("wait 1");
+            game.rewardGO[0].GetComponent<NSReward.RewardSticker>().AcceptReward();
+            Assert.NotNull(Find("StickerHelper"));
+            Run("drag Sticker(Clone) 400 700", "wait 5");
             Assert.Null(Find("StickerReward"));
             Assert.Null(Find("Bright1"));
         }

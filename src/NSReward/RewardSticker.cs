@@ -155,6 +155,8 @@ namespace NSReward
             if (_ready)
             {
                 rewardAccepted = false;
+                // A sticker chosen from an earlier offer is not this offer's choice.
+                activeReward = null;
                 gameObject.SetActive(true);
                 LogToGUI.Log("Enabling helper");
                 helper.SetActive(true);
