@@ -114,6 +114,12 @@ public class LocalPromo : MonoBehaviour, ICrossPromotion {
 		promoPanel.gameObject.SetActive(false);
 		sp = null;
 		ads.Show();
+		MainAppInput input = UserInput.Instance as MainAppInput;
+		if (input != null)
+		{
+			// Closed by its own button, the promo leaves no back action behind.
+			input.RemoveBack(Hide);
+		}
 	}	
 
 	void UpdateRoundPromo()

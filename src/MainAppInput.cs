@@ -68,6 +68,15 @@ public class MainAppInput : UserInput
         _back.Push(back);
     }
 
+    /// <summary>
+    /// Drops a back action that was done another way; only the top one goes, never TryQuitting.
+    /// </summary>
+    public void RemoveBack(Action back)
+    {
+        if (_back.Count > 1 && _back.Peek() == back)
+            _back.Pop();
+    }
+
     private  void TryQuitting()
     {
         

@@ -146,6 +146,9 @@ namespace Tests
             string market = shown == "PromoRhymesBanner" ? "rhymes" : "numbers";
             Assert.Contains("open market://details?id=evvinor." + market, Run("click PromoButton"));
             Assert.Null(Find("LocalPromoPanel"));
+            Run("key Escape");   // the closed promo leaves back to its quit gate
+            Assert.NotNull(Find("GatePanel"));
+            Run("click GateClose");
             Assert.Contains("open market://details?id=evvinor.kidsapps", Run("click MoreAppsButton"));
             Assert.Contains("open https://example.com/privacy", Run("click PrivacyButton"));
 
