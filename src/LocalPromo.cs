@@ -113,7 +113,8 @@ public class LocalPromo : MonoBehaviour, ICrossPromotion {
 		LogToGUI.Log("Hiding local promo");
 		promoPanel.gameObject.SetActive(false);
 		sp = null;
-		ads.Show();
+		if (ads != null)
+		{ ads.Show(); }
 		MainAppInput input = UserInput.Instance as MainAppInput;
 		if (input != null)
 		{
