@@ -33,9 +33,13 @@ namespace AdServers.GreedyGameAds
 				_default = _raw_image.texture;
 			else LogToGUI.Log("NativeRawImage::Awake::Raw Image is null");
 			
-			// This class has no OnDestroy, so nothing unregisters it and MyGreedyGame keeps the
-			// reference after it is destroyed.
+			// OnDestroy unregisters it, so MyGreedyGame keeps no destroyed unit.
 			MyGreedyGame.RegisterNative(this);
+		}
+
+		private void OnDestroy()
+		{
+			MyGreedyGame.UnRegisterNative(this);
 		}
 
 		private void OnEnable()
