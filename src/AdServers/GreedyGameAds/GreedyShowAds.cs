@@ -62,8 +62,9 @@ namespace AdServers.GreedyGameAds
 			ZaltaRel.Ads.Manager.AdManager.ad = null;
 			
 			// Unregistering when never registered has no effect, because UnRegisterFloat checks
-			// Contains first.
+			// Contains first; popping a unit that is not on top of the partial stack does nothing.
 			MyGreedyGame.UnRegisterFloat(this);
+			GreedyPartial.instance.Pop(this);
 		}
 
 		void ShowEngagement()
