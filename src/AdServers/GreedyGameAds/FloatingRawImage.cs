@@ -79,7 +79,11 @@ namespace AdServers.GreedyGameAds
 		public void ReceiveTexture(string unit_id, Texture2D texture)
 		{
 			_isReady = texture != null;
-			StartCoroutine(UpdateTexture(texture));
+			// An inactive object starts no coroutine, so there the texture is stored at once.
+			if (gameObject.activeInHierarchy)
+				StartCoroutine(UpdateTexture(texture));
+			else if (_isReady && _raw_image != null)
+				_raw_image.texture = texture;
 		}
 
 		public void OnPointerClick(PointerEventData eventData)
