@@ -33,10 +33,13 @@ namespace Tests
 
             Assert.Contains("play " + Shadow(p).sprite.name + "_sound", Run($"drag Piece{p} Shadow{p}"));
             Assert.Equal(Color.white, Shadow(p).color);
-            Assert.NotNull(Find("Piece1"));
-            Assert.NotNull(Find("Piece2"));
+            // Round 2 shows the placed piece again, with its own picture, beside the other one.
+            Assert.Equal(Shadow(p).sprite, Find("Piece" + p).GetComponent<SpriteRenderer>().sprite);
+            Assert.NotNull(Find("Piece" + (3 - p)));
+            Assert.DoesNotContain("play Coin", Run($"drag Piece{3 - p} Shadow{3 - p}", "wait 1.5"));
+            Assert.NotNull(Find("Next"));
 
-            string done = Run($"drag Piece{3 - p} Shadow{3 - p}", "wait 1.5");
+            string done = Run($"drag Piece{p} Shadow{p}", "wait 1.5");
             Assert.Contains("play Coin", done);
             Assert.Null(Find("Next"));
             Assert.NotNull(Find("WinPopup"));
@@ -52,7 +55,9 @@ namespace Tests
             for (int game = 2; game <= 5; game++)
             {
                 p = ActivePiece();
-                Run($"drag Piece{p} Shadow{p}", $"drag Piece{3 - p} Shadow{3 - p}", "wait 4.5");
+                Run($"drag Piece{p} Shadow{p}");
+                Assert.Equal(Shadow(p).sprite, Find("Piece" + p).GetComponent<SpriteRenderer>().sprite);
+                Run($"drag Piece{3 - p} Shadow{3 - p}", $"drag Piece{p} Shadow{p}", "wait 4.5");
                 Assert.NotNull(Find("Next"));
             }
             Assert.Equal("25", Find("CoinText").GetComponent<Text>().text);

@@ -15,6 +15,7 @@ namespace BlocksGame {
         public Transform[] positions ;
 
         private int _round ;
+        private int _piecesLeft ;
 
         private BlocksAssets ac;
 
@@ -51,7 +52,13 @@ namespace BlocksGame {
                 // point, so an old tween cannot move a piece again.
                 sprites[i].transform.DOKill();
                 sprites[i].transform.position = positions[0].position;
+                // A piece placed in round 1 comes back in round 2 with its own picture, and its
+                // shadow takes it again.
+                sprites[i].sprite = shadows[i].sprite;
+                shadows[i].SendMessage("EnableTarget");
             }
+            // Round 1 shows one piece and round 2 two.
+            _piecesLeft = round;
 
 			int childPos = Random.Range (0, sprites.Length);
 
@@ -160,11 +167,13 @@ namespace BlocksGame {
 
 
         /// <summary>
-        /// _round counts from 1; after round TOTAL_ROUNDS is passed, the Next button is hidden and
-        /// Complete runs after 1.2 s.
+        /// _round counts from 1 and goes on once every piece of the round is placed; after round
+        /// TOTAL_ROUNDS is passed, the Next button is hidden and Complete runs after 1.2 s.
         /// </summary>
         public override void Correct()
         {
+            if (--_piecesLeft > 0)
+                return;
             if (++_round > TOTAL_ROUNDS) {
                 next.SetActive (false); 
                 Invoke ("Complete", 1.2f);
