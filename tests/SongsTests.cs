@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -195,7 +196,14 @@ namespace Tests
             Run("key Escape");
             Assert.False(Find("Player").GetComponent<Animator>().GetBool("ScaleUp"));
             Assert.True(Active("Navigation"));
-            Run("key Escape");
+            // A second press still held when the first tap's wait runs out is a double tap too.
+            Example.ConsoleHost.Click(Find("Player"));
+            EngineHost.Run(0.1f);
+            ExecuteEvents.Execute(Find("Player"), null, ExecuteEvents.pointerDownHandler);
+            EngineHost.Run(0.15f);
+            ExecuteEvents.Execute(Find("Player"), null, ExecuteEvents.pointerUpHandler);
+            Assert.True(Find("Player").GetComponent<Animator>().GetBool("ScaleUp"));
+            Run("key Escape", "key Escape");
             Assert.False(Active("Controls"));
             Assert.True(Active("BigList/Content/abc_song"));
             Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.STOPPED, Media.GetCurrentState());
