@@ -106,10 +106,10 @@ public class JoinDotsActivityManager : Game
 
         int tempCurrentIndex = currentIndex;
         // With 5 clips, index 7 maps to |7-1-5| = 1 and then to clip 0; indexes 0 and 1 both play
-        // clip 0.
-        if (currentIndex > dotsAudioClip.Length)
+        // clip 0. Index 20 folds again and again: 14, 8, 2, then clip 1.
+        while (tempCurrentIndex > dotsAudioClip.Length)
         {
-            tempCurrentIndex = Math.Abs(currentIndex - 1 - dotsAudioClip.Length);
+            tempCurrentIndex = Math.Abs(tempCurrentIndex - 1 - dotsAudioClip.Length);
         }
         tempCurrentIndex = tempCurrentIndex - 1 <= 0 ? 0 : tempCurrentIndex - 1;
 

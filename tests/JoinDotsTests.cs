@@ -46,6 +46,10 @@ namespace Tests
             Assert.Equal("5", Find("CoinText").GetComponent<Text>().text);
             Assert.Equal(5, ProfileManager.instance.dot.score);
             Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "dot.dat")));
+
+            // A dot numbered past twice the ten number clips goes round them again: 25, 14, then 3.
+            JoinDotsActivityManager.Instance.Correct(25);
+            Assert.Equal("3", JoinDotsActivityManager.Instance.audioSource.clip.name);
         }
 
         [Fact]
