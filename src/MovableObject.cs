@@ -32,7 +32,8 @@ public class MovableObject : WorldObject
             return;
         }
         OtherAudioSources.Instance.PlayAudio(clip);
-        anim.enabled = true;
+        if (anim != null)
+            anim.enabled = true;
         isMoving = true;
 
         _rectTransform.DOLocalPath(localPathArray, transactionTime, PathType.Linear, PathMode.Sidescroller2D, 10, Color.red).OnComplete(() =>

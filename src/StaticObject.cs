@@ -10,7 +10,8 @@ public class StaticObject : WorldObject
     public override void OnInteract()
     {
         base.OnInteract();
-        anim.enabled = true;
+        if (anim != null)
+            anim.enabled = true;
         // A fresh tap restarts the 5-second timer instead of queuing a second disable.
         CancelInvoke();
         Invoke("DisableAnimator", SECONDS_TO_PLAY_FOR);
@@ -20,7 +21,8 @@ public class StaticObject : WorldObject
 
     void DisableAnimator()
     {
-        anim.enabled = false;
+        if (anim != null)
+            anim.enabled = false;
     }
 
     void OnDestroy()

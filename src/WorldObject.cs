@@ -14,9 +14,10 @@ public class WorldObject : MonoBehaviour
     public virtual void Awake()
     {
         anim = GetComponent<Animator>();
-        // Awake needs an Animator on the same object, otherwise anim is null. The animator stays
-        // paused unless animOnStart is set.
-        anim.enabled = animOnStart;
+        // The Animator is optional, so anim may be null. An animator stays paused unless
+        // animOnStart is set.
+        if (anim != null)
+            anim.enabled = animOnStart;
     }
 
     public virtual void OnInteract()

@@ -86,6 +86,11 @@ namespace Tests
             Assert.True(windmill.enabled);
             Run("wait 5");
             Assert.False(windmill.enabled);
+            // A world object may carry no animator; it still answers a tap.
+            StaticObject rock = new GameObject("Rock").AddComponent<StaticObject>();
+            rock.clip = windmill.GetComponent<StaticObject>().clip;
+            rock.gameObject.AddComponent<Button>().onClick.AddListener(rock.OnInteract);
+            Assert.Contains("play Windmill", Lines(Run("click Rock", "wait 5")));
 
             WallpaperHandler wallpaper = WallpaperHandler.instance;
             var seen = Enumerable.Range(0, 20).Select(_ => { wallpaper.ChangeWallpaper(); return wallpaper.foreground.sprite.name; }).Distinct();
