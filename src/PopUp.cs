@@ -36,17 +36,22 @@ public class PopUp : MonoBehaviour
 
     public void SendMessage()
     {
+        // The last message sent has not reached the PopIn clip yet.
+        if (isRunning)
+            return;
+        isRunning = true;
         message.text = messages.Dequeue();
         anim.SetTrigger("PopIn");
         OtherAudioSources.Instance.PlayPlopIn();
     }
     /// <summary>
-    /// Shows one message at a time: it waits while layer 0 is playing the "PopIn" clip, and sends
-    /// the next message as soon as any other clip or no clip is playing.
+    /// Shows one message at a time: it waits until the message sent last has reached the "PopIn"
+    /// clip on layer 0 and while that clip plays, and sends the next message as soon as any other
+    /// clip or no clip is playing.
     /// </summary>
     public void FixedUpdate()
     {
-        if (messages.Count > 0)
+        if (messages.Count > 0 || isRunning)
         {
             var currentAnim = anim.GetCurrentAnimatorClipInfo(0);
 
@@ -60,6 +65,7 @@ public class PopUp : MonoBehaviour
                 {
                     if (currentAnim[i].clip.name == "PopIn")
                     {
+                        isRunning = false;
                         return;
                     }
                 }

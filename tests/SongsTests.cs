@@ -170,6 +170,16 @@ namespace Tests
             Run("load Songs", "click abc_song");
             Assert.Equal("Please check your internet connection.", Find("PopUp/Message").GetComponent<Text>().text);
             Assert.True(Active("abc_song/Download"));
+
+            // Two messages at once, and a second physics step before the animator moves on: one at a time still.
+            Run("wait 2");
+            PopUp.PopIn("successfully downloaded");
+            PopUp.PopIn("Please check your internet connection.");
+            Find("PopUp").GetComponent<PopUp>().FixedUpdate();
+            Find("PopUp").GetComponent<PopUp>().FixedUpdate();
+            Assert.Equal("successfully downloaded", Find("PopUp/Message").GetComponent<Text>().text);
+            Run("wait 2");
+            Assert.Equal("Please check your internet connection.", Find("PopUp/Message").GetComponent<Text>().text);
         }
 
         [Fact]
