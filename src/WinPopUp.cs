@@ -41,8 +41,8 @@ public class WinPopUp : SlidePopup {
     public System.Action<ButtonClickType> type;
 
     /// <summary>
-    /// OnNext fires after haltTime seconds (2 by default) whether or not the player taps, so the
-    /// caller gets OPTION1.
+    /// OnNext fires after haltTime seconds (2 by default) unless the player taps first, so the
+    /// caller gets OPTION1 when nobody answers.
     /// </summary>
     public void OpenAndGetInput(System.Action<ButtonClickType> type = null)
     {
@@ -66,6 +66,8 @@ public class WinPopUp : SlidePopup {
 
     public void OnRestart()
     {
+        // The first answer drops the OnNext still scheduled by OpenAndGetInput.
+        CancelInvoke();
       if(type!=null)
             type.Invoke(ButtonClickType.OPTION2);
         Close();
@@ -73,6 +75,7 @@ public class WinPopUp : SlidePopup {
 
     public void OnNext()
     {
+        CancelInvoke();
       if (type != null)
           type.Invoke(ButtonClickType.OPTION1);
         Close();

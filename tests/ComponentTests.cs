@@ -22,8 +22,10 @@ namespace Tests
             EngineHost.Run(WinPopUp.Instance.haltTime);
             Assert.Equal(new[] { ButtonClickType.OPTION1 }, answers);
 
-            WinPopUp.Instance.OnRestart();
-            Assert.Equal(ButtonClickType.OPTION2, answers[1]);
+            // A tap before the halt time is the only answer.
+            WinPopUp.Instance.OpenAndGetInput(answers.Add);
+            Run("click WinPopUp/Restart", "wait 2");
+            Assert.Equal(new[] { ButtonClickType.OPTION1, ButtonClickType.OPTION2 }, answers);
         }
 
         [Fact]
