@@ -46,7 +46,7 @@ namespace Tests
             for (int game = 1; game <= 5; game++)
             {
                 int p = Find("Piece1") != null ? 1 : 2;
-                Run($"drag Piece{p} Shadow{p}", $"drag Piece{3 - p} Shadow{3 - p}", "wait 4");
+                Run($"drag Piece{p} Shadow{p}", $"drag Piece{3 - p} Shadow{3 - p}", $"drag Piece{p} Shadow{p}", "wait 4");
             }
         }
 
