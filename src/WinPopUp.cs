@@ -83,6 +83,6 @@ public class WinPopUp : SlidePopup {
 
     public override void Close()
     {
-
+        base.Close();
     }
 }

@@ -26,6 +26,7 @@ namespace Tests
             WinPopUp.Instance.OpenAndGetInput(answers.Add);
             Run("click WinPopUp/Restart", "wait 2");
             Assert.Equal(new[] { ButtonClickType.OPTION1, ButtonClickType.OPTION2 }, answers);
+            Assert.False(WinPopUp.Instance.gameObject.activeSelf);
         }
 
         [Fact]
