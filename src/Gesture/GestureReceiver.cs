@@ -27,9 +27,9 @@ namespace Gesture
         protected virtual void Update()
         {
             // A pending single tap fires only after DOUBLE_TAP_OFFSET seconds pass with no second
-            // tap, so a double tap never also sends OnTap; a second press still held waits for its
-            // release.
-            if (_lastTap > 0f && _downTime <= _lastTap && Time.realtimeSinceStartup - _lastTap > TAP_OFFSET)
+            // tap, so a double tap never also sends OnTap; a second press begun within
+            // DOUBLE_TAP_OFFSET and still held waits for its release.
+            if (_lastTap > 0f && (_downTime <= _lastTap || _downTime - _lastTap > DOUBLE_TAP_OFFSET) && Time.realtimeSinceStartup - _lastTap > TAP_OFFSET)
             {
                 InvokeTap();
             }
