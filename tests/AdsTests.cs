@@ -9,7 +9,7 @@ using ZaltaRel.Ads.Relations.Shared;
 
 namespace Tests
 {
-    /// <summary>Issue 17: ads through AdManager and the ad SDK stand-ins.</summary>
+    /// <summary>Ads through AdManager and the ad SDK stand-ins.</summary>
     public class AdsTests : SongsTest
     {
         static string[] AdLines(string printed) => printed.Split('\n').Where(l => l.StartsWith("ad ")).Select(l => l.Trim()).ToArray();

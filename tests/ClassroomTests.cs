@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 13: the Classroom, counting numbers.</summary>
+    /// <summary>The Classroom, counting numbers.</summary>
     public class ClassroomTests : GameTest
     {
         static string Number(int picture) => Find("Picture" + picture).GetComponentInChildren<Text>().text;

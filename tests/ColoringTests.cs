@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 11: the colouring book, the category colouring screen and the export to the gallery.</summary>
+    /// <summary>The colouring book, the category colouring screen and the export to the gallery.</summary>
     public class ColoringTests : GameTest
     {
         const string White = "255,255,255", Black = "0,0,0", Blue = "0,0,255", Red = "255,0,0";

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 18, job 6: components no scene of the first commit wires, through their public calls.</summary>
+    /// <summary>Components that no scene wires, through their public calls.</summary>
     public class ComponentTests : GameTest
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 18, jobs 1-5: public calls of the data model that callers use directly.</summary>
+    /// <summary>Public calls of the data model that callers use directly.</summary>
     public class DataModelTests : GameTest
     {
         [Fact]

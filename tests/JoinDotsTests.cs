@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 8: the Join-the-dots game.</summary>
+    /// <summary>The Join-the-dots game.</summary>
     public class JoinDotsTests : GameTest
     {
         static DotsPuzzleHolder Current => JoinDotsActivityManager.Instance.GetCurrentPuzzle();

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 5: the Memory game.</summary>
+    /// <summary>The Memory game.</summary>
     public class MemoryTests : GameTest
     {
         const string Wrong = "play (WrongSound|Try again|Oops)";

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 2: the profile's start-up, save and reload.</summary>
+    /// <summary>The profile's start-up, save and reload.</summary>
     public class ProfileStartupTests : GameTest
     {
         [Fact]

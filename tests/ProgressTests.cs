@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 15: the progress report and the player profile panel.</summary>
+    /// <summary>The progress report and the player profile panel.</summary>
     public class ProgressTests : GameTest
     {
         /// <summary>A bar of the report's score or time group: its value text and how far it is filled.</summary>

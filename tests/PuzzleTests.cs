@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 6: the Puzzle game.</summary>
+    /// <summary>The Puzzle game.</summary>
     public class PuzzleTests : GameTest
     {
         static AnswerScript[] Pieces() => Find("PuzzleParent").GetComponentsInChildren<AnswerScript>();

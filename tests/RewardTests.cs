@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 10: sticker and gift rewards, the sticker book, the migration of old saves.</summary>
+    /// <summary>Sticker and gift rewards, the sticker book, the migration of old saves.</summary>
     public class RewardTests : GameTest
     {
         /// <summary>The shipped list with those ids unlocked.</summary>

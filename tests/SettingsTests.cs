@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 16: settings, rating and feedback, the remove-ads purchase, promotions.</summary>
+    /// <summary>Settings, rating and feedback, the remove-ads purchase, promotions.</summary>
     public class SettingsTests : GameTest
     {
         static string Text(string name) => Find(name).GetComponent<Text>().text;

@@ -117,7 +117,7 @@ namespace Tests
         protected static bool Active(string name) => Find(name) != null;
     }
 
-    /// <summary>Issue 12: songs and videos, downloaded from a server on this machine.</summary>
+    /// <summary>Songs and videos, downloaded from a server on this machine.</summary>
     public class SongsTests : SongsTest
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The start (issue 3): launching, moving between scenes, quitting, the main scene's life.</summary>
+    /// <summary>The start: launching, moving between scenes, quitting, the main scene's life.</summary>
     public class StartTests : GameTest
     {
         static string[] Lines(string printed) => printed.Split('\n').Select(l => l.Trim()).ToArray();

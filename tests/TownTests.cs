@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 14: spending coins on town props (prices by id: 40, 30, 20, 10, 5).</summary>
+    /// <summary>Spending coins on town props (prices by id: 40, 30, 20, 10, 5).</summary>
     public class TownTests : GameTest
     {
         static TownObjectUI Item(int id) => EngineHost.AllGameObjects.Where(g => g && g.activeInHierarchy)

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 7: the Trivia game.</summary>
+    /// <summary>The Trivia game.</summary>
     public class TriviaTests : GameTest
     {
         static string Heading() => Find("Heading").GetComponent<Text>().text;

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 9: the Word-play game.</summary>
+    /// <summary>The Word-play game.</summary>
     public class WordPlayTests : GameTest
     {
         static WordPlayManager Game() => Find("WordPlay").GetComponent<WordPlayManager>();

@@ -14,12 +14,12 @@ namespace Example
         // Activities whose scene calls GameSceneChanger.Loaded itself once it is ready.
         static readonly string[] ScenesCallingLoaded = { "Blocks", "Memory", "Puzzle", "Trivia", "JoinDots", "WordPlay", "Coloring", "ColoringBook", "Classroom" };
 
-        // Places for the other issues' parts of MainScene, each written in its own file.
-        /// <summary>Issue 16: option panel sliders, rate-us, purchase panel and promos.</summary>
+        // MainScene parts that are written in their own files.
+        /// <summary>Option panel sliders, rate-us, purchase panel and promos.</summary>
         static partial void AddSettingsParts(Transform canvas, MainButton buttons, Transform optionTray, GameObject promo);
-        /// <summary>Issue 17: the scene's ShowAds and GreedyGame units on the ads object.</summary>
+        /// <summary>The scene's ShowAds and GreedyGame units on the ads object.</summary>
         static partial void AddAdParts(Transform canvas, GameObject ads);
-        /// <summary>Issue 15: the player profile panel.</summary>
+        /// <summary>The player profile panel.</summary>
         static partial void AddProfileParts(Transform canvas, MainButton buttons);
 
         public static void MainScene()

@@ -10,7 +10,7 @@ namespace Example
     public static partial class Scenes
     {
         /// <summary>
-        /// Issue 16: the tray's setting sliders and links, the rate-us, no-ads and restore buttons
+        /// The tray's setting sliders and links, the rate-us, no-ads and restore buttons
         /// (behind the hold gate), the rate, mail, purchase and promo popups, and the promos.
         /// </summary>
         static partial void AddSettingsParts(Transform canvas, MainButton buttons, Transform optionTray, GameObject promo)
