@@ -1,133 +1,89 @@
-using System.Runtime.Serialization.Formatters.Binary;
-using System.IO;
 using UnityEngine;
+using System.Collections.Generic;
 
 namespace RENBEVIO.ABC.Profile
 {
-    public class Record<T> : IRecord where T : new()
+    public class ProfileManager : MonoBehaviour
     {
-        public T container;
-        public string path;
+        public ProfileClass profile;
+        public Puzzle puzzle;
+        public Memory memory;
+        public Block block;
+        public Wordplay wordplay;
+        public Trivia trivia;
+        public Dot dot;
 
-        public Record()
-        {
-            container = new T();
-        }
+        public static ProfileManager instance;
+        public bool isFirstTime = false;
 
-        public Record(string filename):this()
+        /// <summary>
+        /// The first manager loads the data. Any later copy destroys its own GameObject.
+        /// </summary>
+        void Awake()
         {
-            path = filename;
-        }
-
-        public virtual bool Save()
-        {
-            try
+            if(instance == null)
             {
-                using (Stream stream = File.Open(path, FileMode.Create))
+                Initialize();
+            }else
+            {
+                Destroy(gameObject);
+            }
+        }
+
+        void Initialize()
+        {
+            profile = ProfileClass.Create();
+
+            // Saved progress comes from persistentDataPath. The defaults are read only when at
+            // least one game fails to load.
+            bool puzzleLoaded = Puzzle.Load(Application.persistentDataPath + ProfileConstants.puzzlefile , out puzzle);
+            bool memoryLoaded = Memory.Load(Application.persistentDataPath + ProfileConstants.memoryfile, out memory);
+            bool blockLoaded = Block.Load(Application.persistentDataPath + ProfileConstants.blockfile,  out block);
+            bool wordplayLoaded = Wordplay.Load(Application.persistentDataPath + ProfileConstants.wordplayfile, out wordplay);
+            bool triviaLoaded = Trivia.Load(Application.persistentDataPath + ProfileConstants.triviafile, out trivia);
+            bool dotLoaded = Dot.Load(Application.persistentDataPath + ProfileConstants.dotfile, out dot);
+            TimeUtils.instance.Initialize();
+
+            if(!puzzleLoaded || !memoryLoaded || !blockLoaded || !wordplayLoaded || !triviaLoaded || !dotLoaded)
+            {
+                List<SGameJSON> gameJson = new List<SGameJSON>();
+                JSONUtils.LoadList<SGameJSON>(Application.streamingAssetsPath + ProfileConstants.gameJsonListFile, ref gameJson);
+                // Fixed indexes into the default list, so the list file must keep this order and
+                // hold at least eight entries. Index 4 is puzzle, 3 memory, 5 block, 2 wordplay, 6
+                // trivia and 7 dot.
+                if(!puzzleLoaded)
+                    puzzleLoaded = Puzzle.LoadFromJSON(gameJson[4], out puzzle);
+                if(!memoryLoaded)
+                    memoryLoaded = Memory.LoadFromJSON(gameJson[3], out memory);
+                if(!blockLoaded)
+                    blockLoaded = Block.LoadFromJSON(gameJson[5], out block);
+                if(!wordplayLoaded)
+                    wordplayLoaded = Wordplay.LoadFromJSON(gameJson[2], out wordplay);
+                if(!triviaLoaded)
+                    triviaLoaded = Trivia.LoadFromJSON(gameJson[6], out trivia);
+                if(!dotLoaded)
+                    dotLoaded = Dot.LoadFromJSON(gameJson[7], out dot);
+
+                if(!dotLoaded)
                 {
-                    var bformatter = new BinaryFormatter();
-                    bformatter.Serialize(stream, container);
+                    LogToGUI.Log("ProfileManager::Initialize::Failed to load dot");
+                }
+                else
+                {
+                    LogToGUI.Log("ProfileManager::Initialize::Initialized dot");
+                    LogToGUI.Log("ProfileManager::Initialize::Dot is null: " + (dot == null).ToString());
                 }
             }
-            catch (System.Exception e)
+
+            // Set only after every game is loaded, so instance never points at a half-filled
+            // manager.
+            instance = this;
+            // The key is written on the first run, so isFirstTime is true on that run only.
+            if(!PlayerPrefs.HasKey(ProfileConstants.firstTimeKey))
             {
-
-                LogToGUI.Log("Error. Failed to save file. " + e.Message);
-                return false;
+                isFirstTime = true;
+                PlayerPrefs.SetInt(ProfileConstants.firstTimeKey, 1);
             }
-            return true;
-        }
-
-        public virtual bool Load()
-        {
-            try
-            {
-                using (Stream stream = File.Open(path, FileMode.Open))
-                {
-                    var bformatter = new BinaryFormatter();
-                    container = (T)bformatter.Deserialize(stream);
-                }
-            }
-            catch (System.Exception e)
-            {
-
-                LogToGUI.Log("Error. Failed to load file. " + e.Message);
-                return false;
-            }
-            return true;
-        }
-    }
-
-    public class RecordJSON<PUB, JSN, BIN> : Record<BIN>, ILoadItem<JSN, BIN>
-        where PUB : ILoadItem<JSN, BIN>, new()
-        where JSN : new()
-        where BIN : ILoadBinary<PUB>, new()
-    {
-        public new PUB container;
-        public string jsonPath;
-
-        public RecordJSON()
-        {
-            container = new PUB();
-        }
-
-        public RecordJSON(string path, string jsonPath): base(path)
-        {
-            container = new PUB();
-            this.jsonPath = jsonPath;
-        }
-
-        public override bool Load()
-        {
-            //Return true if main record is found
-            try
-            {
-                if (File.Exists(path))
-                {
-                    return base.Load() && FromBinary(base.container);
-                }
-                return FromJSON(LoadJSON());
-            }
-            catch (System.Exception e)
-            {
-                LogToGUI.Log("Error. Failed to load progress. " + e.Message);
-                return false;
-            }
-        }
-
-        public override bool Save()
-        {
-            //Get data from container
-            try
-            {
-                base.container.LoadBin(this.container);
-                return base.Save();
-            }
-            catch (System.Exception e)
-            {
-                LogToGUI.Log("Error. Failed to save game progress. " + e.Message);
-                return false;
-            }
-        }
-
-        public bool FromJSON(JSN j)
-        {
-            return container.FromJSON(j);
-        }
-
-        public bool FromBinary(BIN b)
-        {
-            return container.FromBinary(b);
-        }
-        
-        JSN LoadJSON()
-        {
-            string jsonString;
-            WWW reader = new WWW(jsonPath);
-            while (!reader.isDone) { }
-            jsonString = reader.text;
-            reader.Dispose();
-            return JsonUtility.FromJson<JSN>(jsonString);
         }
     }
 }
