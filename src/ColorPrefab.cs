@@ -26,7 +26,6 @@ public class ColorPrefab : MonoBehaviour
 
         // Set before activity.SetColor runs.
         CurrentColor = PaletteColor.color;
-        Vector3 tempTransform = transform.localScale;
 
 		// Only the book screen's palette has an activity; the category screen reads CurrentColor.
 		if (activity != null)

@@ -292,8 +292,6 @@ namespace ABCSongsActivity
         /// </summary>
         public bool IsReady()
         {
-            string path = GetVideoFilePath();
-            bool extracted = CheckIfExist(path);
             return CheckIfExist(GetVideoFilePath());
         }
         public string GetPath()

@@ -17,7 +17,7 @@ namespace PuzzleGame {
         /// <summary>
         /// Dragging stays blocked until the spread tween calls OnReachingInitialPos.
         /// </summary>
-        public void Init(PuzzleManager manager ,Transform parentTransform, Transform transform, Transform targetTransform)
+        public void Init(PuzzleManager manager ,Transform parentTransform, Transform spawnPoint, Transform targetTransform)
         {
             _canDrag = false;
             sourceParent = parentTransform;

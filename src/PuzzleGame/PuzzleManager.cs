@@ -79,19 +79,19 @@ namespace PuzzleGame {
         {
 		parentTransform.localScale = Vector3.one;
             currentAsset = _asset.GetRandomAsset();
-            GameObject go = Instantiate(currentAsset, MainSpriteSpawn.position, Quaternion.identity) as GameObject;
-            GameObject goa = Instantiate(currentAsset, MainSpriteSpawn.position, Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(currentAsset, MainSpriteSpawn.position, Quaternion.identity);
+            GameObject goa = Instantiate(currentAsset, MainSpriteSpawn.position, Quaternion.identity);
             AnswerScript [] answerGOs = new AnswerScript [goa.transform.childCount];
             int count = goa.transform.childCount;
             
             for (int i = 0; i < count; i++)
             {
-                AnswerScript asget = (goa.transform.GetChild(i).GetComponent<AnswerScript>());
-                AnswerScript agta = (go.transform.GetChild(i).GetComponent<AnswerScript>());
+                AnswerScript answer = (goa.transform.GetChild(i).GetComponent<AnswerScript>());
+                AnswerScript targetAnswer = (go.transform.GetChild(i).GetComponent<AnswerScript>());
 
-                answerGOs[i] = asget;
-                asget.Init( this , goa.transform,  spawnPoints[i] , go.transform.GetChild(i));
-                Destroy(agta);                
+                answerGOs[i] = answer;
+                answer.Init( this , goa.transform,  spawnPoints[i] , go.transform.GetChild(i));
+                Destroy(targetAnswer);                
             }
 
             StartAnimation(answerGOs);

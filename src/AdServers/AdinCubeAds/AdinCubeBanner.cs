@@ -23,11 +23,11 @@ namespace AdServers.AdinCubeAds
             AdinCube.Banner.Load(global::AdinCube.Banner.Size.Small_320x50, global::AdinCube.Banner.Position.Top);
         }
 
-        public void ShowAd(ZaltaRel.Ads.Properties.BannerPos j)
+        public void ShowAd(ZaltaRel.Ads.Properties.BannerPos pos)
         {
             // Any position other than Top shows the bottom banner.
             AdinCube.Banner.Show(global::AdinCube.Banner.Size.Small_320x50,
-                j==ZaltaRel.Ads.Properties.BannerPos.Top?global::AdinCube.Banner.Position.Top
+                pos==ZaltaRel.Ads.Properties.BannerPos.Top?global::AdinCube.Banner.Position.Top
                 : global::AdinCube.Banner.Position.Bottom);
         }
     }

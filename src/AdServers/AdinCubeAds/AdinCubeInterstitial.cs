@@ -49,12 +49,12 @@ namespace AdServers.AdinCubeAds
             StartCoroutine(PostAd());
         }
 
-        public void ShowAd(Action j)
+        public void ShowAd(Action onAdFinished)
         {
             // When no ad is ready the callback is neither stored nor called.
             if (AdinCube.Interstitial.IsReady())
             {
-                _onAdFinished = j;
+                _onAdFinished = onAdFinished;
                 AdinCube.Interstitial.Show();
             }
         }

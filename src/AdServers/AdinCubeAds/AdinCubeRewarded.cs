@@ -46,12 +46,12 @@ namespace AdServers.AdinCubeAds
             StartCoroutine(PostAd());
         }
 
-        public void ShowAd(Action j)
+        public void ShowAd(Action onAdFinished)
         {
             // Without a ready ad the callback is dropped and never called.
             if (IsAdReady())
             {
-                _onAdFinished = j;
+                _onAdFinished = onAdFinished;
                 AdinCube.Rewarded.Show();
             }
         }

@@ -98,14 +98,14 @@ namespace AdServers.GreedyGameAds
 			foreach (var v in _floatListeners)
 			{
 				GreedyGameAgent.Instance.getFloatUnitTexture(v.unit_id,
-					((x, y) =>
+					((unitId, texture) =>
 					{
 						// Each callback is wrapped so one failing listener does not stop the
 						// texture being delivered to the others.
 						try
 						{
 							LogToGUI.Log("[GreedyGame]MyGreedyGame _o_");
-							v.ReceiveTexture(x, y);
+							v.ReceiveTexture(unitId, texture);
 						}
 						catch (Exception e)
 						{
@@ -119,12 +119,12 @@ namespace AdServers.GreedyGameAds
 			foreach (var v in _nativeListeners)
 			{
 				GreedyGameAgent.Instance.getNativeUnitTexture(v.unit_id,
-					((x, y) =>
+					((unitId, texture) =>
 					{
 						try
 						{
 							LogToGUI.Log("[GreedyGame]MyGreedyGame ~o~");
-							v.ReceiveTexture(x, y);
+							v.ReceiveTexture(unitId, texture);
 						}
 						catch (Exception e)
 						{
@@ -142,14 +142,14 @@ namespace AdServers.GreedyGameAds
 			foreach (var v in _floatListeners)
 			{
 				GreedyGameAgent.Instance.getFloatUnitTexture(v.unit_id,
-					((x, y) =>
+					((unitId, texture) =>
 					{
 						try
 						{
 							LogToGUI.Log("[GreedyGame]MyGreedyGame _o_");
 							// Whatever the SDK returns, null is passed on so every unit treats the
 							// ad as unavailable and hides or falls back.
-							v.ReceiveTexture(x, null);
+							v.ReceiveTexture(unitId, null);
 						}
 						catch (Exception e)
 						{
@@ -162,12 +162,12 @@ namespace AdServers.GreedyGameAds
 			foreach (var v in _nativeListeners)
 			{
 				GreedyGameAgent.Instance.getNativeUnitTexture(v.unit_id,
-					((x, y) =>
+					((unitId, texture) =>
 					{
 						try
 						{
 							LogToGUI.Log("[GreedyGame]MyGreedyGame ~o~");
-							v.ReceiveTexture(x, null);
+							v.ReceiveTexture(unitId, null);
 						}
 						catch (Exception e)
 						{

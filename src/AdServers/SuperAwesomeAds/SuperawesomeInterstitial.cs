@@ -41,9 +41,9 @@ namespace AdServers.SuperAwesomeAds
 		{
 			this.OnAdComplete = OnAdComplete;
 			
-			bool yesyes = SAInterstitialAd.hasAdAvailable (MySuperawesome.interstitalPlacementId);
+			bool isAvailable = SAInterstitialAd.hasAdAvailable (MySuperawesome.interstitalPlacementId);
 			
-			LogToGUI.Log("Superawesome::interstitial::showing: " + yesyes);
+			LogToGUI.Log("Superawesome::interstitial::showing: " + isAvailable);
 	        // Plays even when no ad is available; the availability result is only logged.
 	        SAInterstitialAd.play (MySuperawesome.interstitalPlacementId);
 		}
@@ -66,9 +66,7 @@ namespace AdServers.SuperAwesomeAds
 		public virtual bool IsAdReady()
 		{
 
-			bool gg = SAInterstitialAd.hasAdAvailable (MySuperawesome.interstitalPlacementId);
-			
-			return gg;
+			return SAInterstitialAd.hasAdAvailable (MySuperawesome.interstitalPlacementId);
 		}
 
 		public void OnAdFinished()

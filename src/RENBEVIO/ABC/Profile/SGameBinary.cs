@@ -52,8 +52,7 @@ namespace RENBEVIO.ABC.Profile
         protected virtual void PreSave()
         {
             // Update time
-            int tempTime = TimeUtils.instance.time;
-            time[0] += tempTime;
+            time[0] += TimeUtils.instance.time;
         }
 
         public static bool LoadFromJSON<T>(SGameJSON g, out T t) where T: SGameBinary, new()

@@ -17,8 +17,8 @@ namespace RENBEVIO.ABC.Profile
             return BinaryUtils.Save<SGameMeta>(filename, this);
         }
 
-        public static bool Load(string filename, out SGameMeta reward){
-            return BinaryUtils.Load<SGameMeta>(filename, out reward);
+        public static bool Load(string filename, out SGameMeta meta){
+            return BinaryUtils.Load<SGameMeta>(filename, out meta);
         }
     }
 }

@@ -1,10 +1,10 @@
 namespace ZaltaRel.Ads.Relations.Shared
 {
     /// <summary>
-    /// Shows an ad with an argument of type J, such as a position or a completion callback.
+    /// Shows an ad with an argument of type T, such as a position or a completion callback.
     /// </summary>
-    public interface IShowAd<J>
+    public interface IShowAd<T>
     {
-        void ShowAd(J j);
+        void ShowAd(T argument);
     }
 }
