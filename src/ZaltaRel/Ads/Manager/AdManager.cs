@@ -27,7 +27,7 @@ namespace ZaltaRel.Ads.Manager
         {
             // Remote value is a dash-separated list such as "3.20-all"; an entry of "3.20" or
             // "all" switches remote ads off.
-            var remoteConfig=UnityEngine.RemoteSettings.GetString("no_ads_app_list", string.Empty);
+            var remoteConfig=UnityEngine.RemoteSettings.GetString(NO_ADS_REMOTE_KEY, string.Empty);
             if(!string.IsNullOrEmpty(remoteConfig))
             {
                 var rsConfig = new List<string>(remoteConfig.Split(new char[] { '-' }));
@@ -54,21 +54,21 @@ namespace ZaltaRel.Ads.Manager
         /// </summary>
         public static bool IsAdReady(IGenericAdTag ad)
         {
-            var _isready = false;
-            var r = ad as IAdReady;
-            if (r == null)
+            var isReady = false;
+            var readyAd = ad as IAdReady;
+            if (readyAd == null)
             {
                //foolproofing: if not IAdAvalilable, then it's available all the time.
                 //left here in case there is no ads available at all but a app is requested. Give impression it's loaded.
-                _isready = true;
+                isReady = true;
             }
             else
             {
-                _isready = r.IsAdReady();
+                isReady = readyAd.IsAdReady();
             }
 
-            LogToGUI.Log("Ad status: " + (_isready ? "Ready" : "Not ready"));
-            return _isready;
+            LogToGUI.Log("Ad status: " + (isReady ? "Ready" : "Not ready"));
+            return isReady;
         }
         public static bool IsAdReady<T>() where T : IGenericAdTag
         {
@@ -119,12 +119,12 @@ namespace ZaltaRel.Ads.Manager
         }
         public static void RequestAd(IGenericAdTag ad)
         {
-            var r = ad as IRequestAd;
+            var requestAd = ad as IRequestAd;
             // Loads only units that can request and are not ready yet, so a ready ad is not
             // reloaded.
-            if (r != null && !IsAdReady(ad))
+            if (requestAd != null && !IsAdReady(ad))
             {
-                r.RequestAd();
+                requestAd.RequestAd();
             }
         }
 
@@ -132,18 +132,18 @@ namespace ZaltaRel.Ads.Manager
         /// Throttled show: runs only on the first call or when more than 10 seconds have passed
         /// since the last one; calls inside that window are dropped.
         /// </summary>
-        public static void ShowAdT<T, J>(J j) where T : IGenericAdTag
+        public static void ShowAdT<T, J>(J argument) where T : IGenericAdTag
         {
             if(_lastAdTime<0 || Time.time - _lastAdTime > INTERSTITIAL_OFFSET_TIME)
             {
                 // The time is taken before showing, so a failed show still starts the 10-second
                 // window.
                 _lastAdTime = Time.time;
-                ShowAd<T, J>(j);
+                ShowAd<T, J>(argument);
             }
         }
 
-        public static void ShowAd<T,J>(J j) where T:IGenericAdTag
+        public static void ShowAd<T,J>(J argument) where T:IGenericAdTag
         {
             LogToGUI.Log("Ads::Show ads:: _*_ _*_");
             if (!AppConstants.IS_FIRST_TIME && AppConstants.SHOW_ADS)
@@ -157,18 +157,18 @@ namespace ZaltaRel.Ads.Manager
                         if (t is IPartialScreenTag) {
                             // Remembers the position of the last partial-screen ad so ShowPartials
                             // can bring it back after a full-screen ad.
-                            _bannerPos = j as BannerPos?;
+                            _bannerPos = argument as BannerPos?;
                             LogToGUI.Log("Ads::Banner::" + _bannerPos.ToString());
                         } else
                         {
                             LogToGUI.Log("Ads::Banner::Not banner");
                         }
-                        var _s = t as IShowAd<J>;
-                        if (_s!=null)
+                        var showAd = t as IShowAd<J>;
+                        if (showAd!=null)
                         {
                             if (IsAdReady(t))
                             {
-                                _s.ShowAd(j);
+                                showAd.ShowAd(argument);
                                 // Stops at the first ready unit; collection order sets priority.
                                 break;
                             }                        
@@ -183,7 +183,7 @@ namespace ZaltaRel.Ads.Manager
         /// <summary>
         /// Picks the first ready unit that can take an argument of type J, whatever its tag.
         /// </summary>
-        public static void ShowAd<J>(J j)
+        public static void ShowAd<J>(J argument)
         {
             LogToGUI.Log("Ads::Show ads:: _*_");
             if (!AppConstants.IS_FIRST_TIME && AppConstants.SHOW_ADS)
@@ -192,12 +192,12 @@ namespace ZaltaRel.Ads.Manager
                 {
                     if (t is IShowAd<J>)
                     {
-                        var _s = t as IShowAd<J>;
-                        if (_s != null)
+                        var showAd = t as IShowAd<J>;
+                        if (showAd != null)
                         {
                             if (IsAdReady(t))
                             {
-                                _s.ShowAd(j);
+                                showAd.ShowAd(argument);
                                 break;
                             }
                         }
@@ -240,9 +240,9 @@ namespace ZaltaRel.Ads.Manager
 
         public static void HideAd(IGenericAdTag ad)
         {
-            var _ad = ad as IHideAd;
+            var hideAd = ad as IHideAd;
             // Units without IHideAd are skipped.
-            _ad?.HideAd();
+            hideAd?.HideAd();
         }
     }
 }
