@@ -5,5 +5,5 @@ using System;
 /// </summary>
 public interface IWin
 {
-    void ShowPopup(Action a);
+    void ShowPopup(Action callback);
 }

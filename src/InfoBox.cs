@@ -21,7 +21,7 @@ public class InfoBox : SlidePopup
     /// </summary>
     public override IEnumerator RunPopupDestroy()
     {
-        yield return new WaitForSeconds(0.2f);
+        yield return new WaitForSeconds(CLOSE_TIME);
         OtherAudioSources.Instance.PlayCloseButtonClick();
         Destroy(gameObject);
     }
@@ -31,7 +31,7 @@ public class InfoBox : SlidePopup
         var backgroundImage = m_background.GetComponent<Image>();
         if (backgroundImage != null)
         {
-            backgroundImage.CrossFadeAlpha(0, 0.2f, false);
+            backgroundImage.CrossFadeAlpha(0, CLOSE_TIME, false);
         }
     }
 
@@ -47,9 +47,7 @@ public class InfoBox : SlidePopup
 
         float spriteRatio = size.x / size.y;
 
-        var s = new Vector2(spriteRatio * maxHeight, maxHeight);
-
-        image.GetComponent<RectTransform>().sizeDelta = s;
+        image.GetComponent<RectTransform>().sizeDelta = new Vector2(spriteRatio * maxHeight, maxHeight);
     }
 
     public void SetUpDialogBox(string body, string headline)

@@ -58,10 +58,10 @@ public class JoinDotsNavigation : MonoBehaviour {
 		_gameAssets = JoinDotsActivityManager.Instance.gameObject.GetComponent<GameAssets>();
 	}
 
-	public void SetData(List<JoinCharacterPuzzle> puzzles, AudioSource _as){
+	public void SetData(List<JoinCharacterPuzzle> puzzles, AudioSource audioSource){
         print("Error after this");
         _allPuzzles = new List<DotsPuzzleHolder>();
-        _audioSource = _as;
+        _audioSource = audioSource;
 		// Free puzzles come first, each group shuffled on its own, so a free puzzle always opens
 		// the list.
 		puzzles.FindAll(x=>x.IsFree==true).Shuffle().Concat(puzzles.FindAll(x=>x.IsFree==false).Shuffle()).ForEach(x=>_allPuzzles.Add(new DotsPuzzleHolder(x)));

@@ -17,7 +17,7 @@ public class LoadSceneLoadingBar : MonoBehaviour
         // lost.
         UpdateFiles();
         PlayerPrefs.SetInt("GameVersion", 320);
-        async = SceneManager.LoadSceneAsync("MainScene");
+        async = SceneManager.LoadSceneAsync(SceneDelegates.MAIN_SCENE);
     }
     void UpdateFiles()
     {

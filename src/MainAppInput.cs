@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 using UnityEngine.UI;
-using system = System.Collections.Generic;
+using System.Collections.Generic;
 using System;
 using ZaltaRel.Ads.Manager;
 
@@ -18,7 +18,7 @@ public class MainAppInput : UserInput
     /// </summary>
     static bool hasTouredMainScene = false;
     public bool isQuitting = false;
-    system.Stack<Action> _back = new system.Stack<Action>();
+    Stack<Action> _back = new Stack<Action>();
 
     public Helper2D helper;
 

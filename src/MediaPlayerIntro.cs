@@ -8,6 +8,6 @@ public class MediaPlayerIntro : MonoBehaviour
 {
     public void Start()
     {
-        SceneManager.LoadScene("MainScene");
+        SceneManager.LoadScene(SceneDelegates.MAIN_SCENE);
     }
 }

@@ -78,9 +78,9 @@ public class UserSettings : MonoBehaviour
     /// <summary>
     /// The int is cast without a check, so it must match a DifficultyType value.
     /// </summary>
-    public void SetDifficultyType(int i)
+    public void SetDifficultyType(int difficulty)
     {
-        difficultyType = (DifficultyType)i;
+        difficultyType = (DifficultyType)difficulty;
     }
 
     public void SetSoundsVal(bool isTrue)

@@ -23,12 +23,12 @@ public class Win : MonoBehaviour, IWin
         celebrateParticleEffect = particleManagr;
     }
 
-    public void ShowPopup(Action a)
+    public void ShowPopup(Action callback)
     {
         popup.SetActive(true);
         Talker.Instance.PlayWin();
         // The callback runs only after the show time and the close animation.
-        StartCoroutine(HidePopup(a));
+        StartCoroutine(HidePopup(callback));
 
         for (int i = 0; i < _glow.Length; i++)
             _glow[i].SetActive(true);

@@ -168,7 +168,7 @@ namespace MemoryGame {
 
             for (int i = 0; i < totalTiles; i++)
             {
-               MemoryTile child =  Instantiate(tile , this.transform ) as MemoryTile ;
+               MemoryTile child =  Instantiate(tile , this.transform ) ;
                 child.game = this ; 
 				// One new sprite is picked for every two tiles, which gives each tile exactly one
 				// partner with the same sprite.

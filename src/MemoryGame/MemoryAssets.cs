@@ -28,8 +28,7 @@ namespace MemoryGame
 
             int rand = UnityEngine.Random.Range(_randomizer * RANDOMIZER_CONSTANT, (_randomizer + 1) * RANDOMIZER_CONSTANT);
             _randomizer += 1;
-            Sprite sprite= GetAsset<Sprite>(allDataList.allDataProperties[rand].spriteName);
-            return sprite;
+            return GetAsset<Sprite>(allDataList.allDataProperties[rand].spriteName);
         }
 
     }

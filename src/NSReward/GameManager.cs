@@ -101,8 +101,8 @@ namespace NSReward
                 {
                     // Each unlocked item becomes a sibling copy of the template, so calling SetUI
                     // twice would add duplicates.
-                    var go = Instantiate<Image>(stickerImage, stickerImage.transform.parent);
-                    go.sprite = _assets.GetAsset<Sprite>(_stickers[i].fileName);
+                    var sticker = Instantiate<Image>(stickerImage, stickerImage.transform.parent);
+                    sticker.sprite = _assets.GetAsset<Sprite>(_stickers[i].fileName);
                 }
             }
             stickerImage.gameObject.SetActive(false);
@@ -111,8 +111,8 @@ namespace NSReward
             {
                 if (_gifts[i].isUnlocked == true)
                 {
-                    var go = Instantiate<Image>(giftImage, giftImage.transform.parent);
-                    go.sprite = _assets.GetAsset<Sprite>(_gifts[i].fileName);
+                    var gift = Instantiate<Image>(giftImage, giftImage.transform.parent);
+                    gift.sprite = _assets.GetAsset<Sprite>(_gifts[i].fileName);
                 }
             }
             giftImage.gameObject.SetActive(false);

@@ -171,10 +171,10 @@ namespace SongsActivity
         /// Counts the request first. If an ad shows, playback waits for the ad callback and the
         /// Played event is not sent.
         /// </summary>
-        public void PlaySong(ISong v)
+        public void PlaySong(ISong song)
         {
             _player.Stop();
-            _currentSong = v;
+            _currentSong = song;
             _interstitialCounter.IncrementCounter();
             if (!AdAvailable())
             {
@@ -182,7 +182,7 @@ namespace SongsActivity
                 {
                     _activity.PlayerView();
                 }
-                _player.SetPath(v.GetPath(), true);
+                _player.SetPath(song.GetPath(), true);
                 AnalyticsScript.Instance.SendEvent("Videos", "Played", _currentSong.name);
             }
         }

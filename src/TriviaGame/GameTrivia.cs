@@ -18,7 +18,7 @@ namespace TriviaGame {
        
         bool _ready ; 
          
-        TriviaData _correctSR ;
+        TriviaData _correctData ;
   
         protected override void Awake () {
             base.Awake ();
@@ -39,7 +39,7 @@ namespace TriviaGame {
         public void ClickOnSr (SpriteRenderer sr)
         {
             if (_ready) {
-                if (sr.sprite == _correctSR.sprite) {
+                if (sr.sprite == _correctData.sprite) {
                     sparkle.Show(sr.transform.position);
 
                     greenTick.transform.parent = sr.transform ;
@@ -65,7 +65,7 @@ namespace TriviaGame {
         IEnumerator RepeatAfterGivenTime ()
         {
             while (true) {                
-                Talker.Instance. PlayAudio(new AudioClip[]{findAudioClip, _correctSR.audioClip});
+                Talker.Instance. PlayAudio(new AudioClip[]{findAudioClip, _correctData.audioClip});
                 yield return new WaitForSeconds (DELAY_BETWEEN_QUESTION);
             }
         }
@@ -90,9 +90,9 @@ namespace TriviaGame {
             }
 
 
-            _correctSR = RENBEVIO.Utilities.List<SpriteRenderer>.GetRandomElement(ts);
+            _correctData = RENBEVIO.Utilities.List<TriviaData>.GetRandomElement(ts);
                            
-            heading.text = "Find " + _correctSR.objectName;
+            heading.text = "Find " + _correctData.objectName;
             StopAllCoroutines ();
             StartCoroutine (RepeatAfterGivenTime ());
             _ready = true;

@@ -11,15 +11,15 @@ namespace WordPlayGame {
         /// <summary>
         /// Shuffles the array in place with Fisher–Yates and returns that same array.
         /// </summary>
-        public static T [] ShuffledArray<T>(T[] objectType){
-            for (int i = 0, max = objectType.Length; i < max; i++)
+        public static T [] ShuffledArray<T>(T[] array){
+            for (int i = 0, max = array.Length; i < max; i++)
             {
-                T tmp = objectType[i];
+                T tmp = array[i];
                 int randomIndex = Random.Range(i , max);
-                objectType[i] = objectType[randomIndex];
-                objectType[randomIndex] = tmp;                    
+                array[i] = array[randomIndex];
+                array[randomIndex] = tmp;                    
             }
-            return objectType;
+            return array;
         }        
     }   
 }
