@@ -98,8 +98,8 @@ public class ColoringActivityManager : MonoBehaviour
     /// </summary>
     private bool IsBlack(Color32 color)
     {
-        int i = color.r + color.g + color.b;
-        return i < 20 && color.a > 200;
+        int sum = color.r + color.g + color.b;
+        return sum < 20 && color.a > 200;
     }
 
     /// <summary>
@@ -235,7 +235,7 @@ public class ColoringActivityManager : MonoBehaviour
         }
     }
 
-    private void RequestPermission(ButtonClickType b)
+    private void RequestPermission(ButtonClickType result)
     {
         UniAndroidPermission.RequestPremission(AndroidPermission.WRITE_EXTERNAL_STORAGE, WritePermissionGranted, WritePermissionDenied);
     }
@@ -257,7 +257,7 @@ public class ColoringActivityManager : MonoBehaviour
     private void WritePermissionDenied()
     {
         LogToGUI.Log("Error::ColoringActivityManager::SaveToGallary::WRITE_EXTERNAL_STORAGE permission denied");
-        DialogBoxCreator.Instance.CreateNewDialogBox(PERMISSION_DENIED_TEXT, "OK", (Action<ButtonClickType>)null, DialogBoxType.Info);
+        DialogBoxCreator.Instance.CreateNewDialogBox(PERMISSION_DENIED_TEXT, "OK", null, DialogBoxType.Info);
     }
 
     public void Init()

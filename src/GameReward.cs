@@ -68,14 +68,14 @@ public class GameReward : MonoBehaviour, IReward
                 // Later calls rotate to the next module and skip any whose Load returns false. For
                 // example, with 3 modules and index 2, the search starts at 0.
                 _activeRewardIndex = (_activeRewardIndex + 1) % _rewards.Length;
-                int count = _activeRewardIndex;
+                int startIndex = _activeRewardIndex;
                 while(_rewards[_activeRewardIndex].Load() == false)
                 {
                     _activeRewardIndex = (_activeRewardIndex + 1) % _rewards.Length;
                     // The loop has wrapped around to its starting module, so no module is
                     // available; the exception is caught below, and Load returns false with _ready
                     // unchanged.
-                    if(_activeRewardIndex == count)
+                    if(_activeRewardIndex == startIndex)
                     {
                         throw new Exception("No more rewards!!");
                     }

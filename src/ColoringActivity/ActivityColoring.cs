@@ -94,7 +94,7 @@ namespace ColoringActivity
 			}
 		}
 
-		void RequestPermission(ButtonClickType b)
+		void RequestPermission(ButtonClickType result)
 		{
 			UniAndroidPermission.RequestPremission(AndroidPermission.WRITE_EXTERNAL_STORAGE, WritePermissionGranted, WritePermissionDenied);
 		}

@@ -101,8 +101,8 @@ namespace ColoringActivity {
         }
         //Premiliminary check to see if it is possible to detect a black pixel
         private bool IsBlack(Color32 color) {
-            int bla = color.r + color.g + color.b;
-            return bla < 20 && color.a > 200;
+            int sum = color.r + color.g + color.b;
+            return sum < 20 && color.a > 200;
         }
 
         #endregion
